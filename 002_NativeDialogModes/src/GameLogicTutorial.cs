@@ -1,0 +1,72 @@
+using System;
+using Object = UnityEngine.Object;
+using UnityEngine;
+
+public class GameLogicTutorial : GameLogic
+{
+    public GameLogicTutorial()
+	{
+	}
+	
+	// Use this for initialization
+	void Start ()
+	{
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	}
+
+ 
+    #region Reloj+Periodos
+	
+	private void ReposicionaJugadores()
+    {
+    }
+    #endregion
+
+	}
+
+public class NPCTutorial:NPCPartido
+{
+
+    // Use this for initialization
+    void Start()
+    {
+        MakeFSM();
+    }
+
+
+
+
+    //-----------------------------------------------------
+    private void MakeFSM()
+    {
+        Debug.Log("MAKE FSM");
+        E0Reposicionar ReposicionarS = new E0Reposicionar();
+        
+        this.fsm = new FSMPartido();
+        
+    }
+    
+    private class E0Reposicionar : FSMStatePartido
+    {
+        
+        public E0Reposicionar()
+        {
+            stateID = StateIDPartido.E0Reposicionar;
+        }
+        
+        public override void InitState()
+        {
+            Debug.Log("ESTADOINICIAL");
+        }
+
+        //---------------Action-------------------------
+        public override void Act()
+        {
+            base.Act();
+        }
+    }
+}
