@@ -34,7 +34,7 @@ public class NotificationManagerSH : Singleton<NotificationManagerSH>
 	
 	protected void cancelNotifications ()
 	{
-		NotificationManager.CancelAll ();
+		Assets.SimpleAndroidNotifications.NotificationManager.CancelAll ();
 		PlayerPrefs.SetInt ("NumOfAndroidNotifications", 0);
 	}
 	
@@ -61,7 +61,7 @@ public class NotificationManagerSH : Singleton<NotificationManagerSH>
 			SmallIconColor = new Color (0, 0.5f, 0),
 			LargeIcon = "app_icon"
 		};
-		NotificationManager.SendCustom (np);
+		Assets.SimpleAndroidNotifications.NotificationManager.SendCustom (np);
 		
 	}
 	

@@ -1,0 +1,13 @@
+// The scenes of the build, by build index: each builder makes what the scene file would hold
+// (see README). A build index with no builder yet loads an empty scene that says so.
+using Stubs;
+
+namespace Host
+{
+	public static class Scenes
+	{
+		public static void Register()
+		{
+		}
+	}
+}
