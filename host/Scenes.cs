@@ -8,6 +8,7 @@ namespace Host
 	{
 		public static void Register()
 		{
+			Engine.RegisterScene(0, Scene0.Build);
 		}
 	}
 }

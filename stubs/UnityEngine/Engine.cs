@@ -43,7 +43,11 @@ namespace Stubs
 		/// <summary>Forgets every object, timer and setting read so far (a new run).</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray()) go.destroyed = true;
+			foreach (GameObject go in objects.ToArray())
+			{
+				foreach (Component c in go.components) c.destroyed = true;
+				go.destroyed = true;
+			}
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); built.Clear();
 			Assets.Clear(); Played.Clear(); Errors.Clear();
 			building = cloning = QuitRequested = false;

@@ -166,6 +166,14 @@ namespace UnityEngine
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 	}
 
+	/// <summary>Editor drawing: nothing is drawn.</summary>
+	public static class Gizmos
+	{
+		public static Color color;
+		public static void DrawWireCube(Vector3 center, Vector3 size) { }
+		public static void DrawSphere(Vector3 center, float radius) { }
+	}
+
 	public static class Screen
 	{
 		public static int width { get { return 1280; } }
@@ -221,6 +229,19 @@ namespace UnityEngine
 	}
 
 	public class GUIStyle { }
+
+	/// <summary>Immediate-mode drawing (OnGUI, which the stand-in never calls): nothing is drawn.</summary>
+	public static class GUI
+	{
+		public static void Label(Rect position, string text, GUIStyle style) { }
+	}
+
+	public static class LayerMask
+	{
+		static readonly string[] layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "GUI" };
+
+		public static int NameToLayer(string layerName) { return Array.IndexOf(layers, layerName); }
+	}
 
 	public static class Resources
 	{

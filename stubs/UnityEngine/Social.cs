@@ -1,5 +1,6 @@
 // Stand-in for Unity's social API (UnityEngine.Social and UnityEngine.SocialPlatforms): the local user signs in
-// as Stubs.Settings.User; leaderboards and achievements are kept as text files in <OnlineDir>/social.
+// as Stubs.Settings.User; leaderboards, achievements and the players who have signed in are kept as text files in
+// <OnlineDir>/social.
 // A platform (such as the Google Play Games stand-in) may take over by setting Social.Active.
 using System;
 using System.Collections.Generic;
@@ -53,16 +54,22 @@ namespace UnityEngine.SocialPlatforms
 
 		public void Authenticate(Action<bool> callback)
 		{
-			signedIn = true;
+			SignIn();
 			if (callback != null)
 				callback(true);
 		}
 
 		public void Authenticate(Action<bool, string> callback)
 		{
-			signedIn = true;
+			SignIn();
 			if (callback != null)
 				callback(true, null);
+		}
+
+		void SignIn()
+		{
+			signedIn = true;
+			LocalSocialPlatform.AddPlayer(Stubs.Settings.User);
 		}
 
 		public void SignOut()
@@ -141,6 +148,21 @@ namespace UnityEngine.SocialPlatforms
 				.Select((kv, i) => (IScore)new Score { leaderboardID = leaderboardID, userID = kv.Key, value = kv.Value, rank = i + 1 }).ToArray();
 			if (callback != null)
 				callback(scores);
+		}
+
+		/// <summary>The users who have signed in on this folder, first sign-in first (file players.txt, one a line).</summary>
+		public static List<string> Players()
+		{
+			string file = Path.Combine(Folder, "players.txt");
+			return File.Exists(file) ? File.ReadAllLines(file).Where(l => l.Length > 0).ToList() : new List<string>();
+		}
+
+		internal static void AddPlayer(string user)
+		{
+			if (Players().Contains(user))
+				return;
+			Directory.CreateDirectory(Folder);
+			File.AppendAllLines(Path.Combine(Folder, "players.txt"), new[] { user });
 		}
 
 		/// <summary>The achievements of a user with their progress (0 to 100).</summary>

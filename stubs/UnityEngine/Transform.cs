@@ -101,7 +101,7 @@ namespace UnityEngine
 		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
-		public void Translate(Vector3 v) { localPosition += v; }
+		public void Translate(float x, float y, float z) { localPosition += new Vector3(x, y, z); }
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}

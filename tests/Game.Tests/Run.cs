@@ -1,5 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.IO;
+using System.Reflection;
 using Host;
 using Xunit;
 
@@ -20,6 +24,7 @@ namespace Game.Tests
 			Stubs.Settings.User = user;
 			Stubs.Settings.Language = "English";
 			Stubs.Settings.Seed = "7";
+			ResetStatics();
 			Screen = Session.Start();
 		}
 
@@ -28,9 +33,41 @@ namespace Game.Tests
 			foreach (string c in commands)
 			{
 				Screen = Session.Run(c);
-				Assert.DoesNotContain("! ", Screen.Substring(0, Math.Min(2, Screen.Length)));
+				Assert.False(Screen.StartsWith("! "), c + ": " + Screen);
 			}
 			return Screen;
+		}
+
+		static Dictionary<FieldInfo, object> initial;
+
+		/// <summary>Each run of the program starts with its static fields as new, as a new process does.</summary>
+		static void ResetStatics()
+		{
+			if (initial == null)
+			{
+				initial = new Dictionary<FieldInfo, object>();
+				foreach (Assembly a in new[] { typeof(Manager).Assembly, typeof(Stubs.Engine).Assembly })
+					foreach (Type t in a.GetTypes())
+					{
+						if (t.ContainsGenericParameters || t == typeof(Stubs.Settings) || t == typeof(Stubs.Engine)) continue;
+						RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+						foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+							if (!f.IsLiteral) initial[f] = f.GetValue(null);
+					}
+				return;
+			}
+			foreach (var kv in initial)
+			{
+				object now = kv.Key.GetValue(null), v = kv.Value;
+				if (kv.Key.IsInitOnly || ReferenceEquals(now, v))
+				{
+					if (now is IList l && !(now is Array)) l.Clear();
+					else if (now is IDictionary d) d.Clear();
+					if (kv.Key.IsInitOnly) continue;
+				}
+				if (v is ICollection c && c.Count == 0 && !(v is Array)) v = Activator.CreateInstance(v.GetType());
+				kv.Key.SetValue(null, v);
+			}
 		}
 	}
 }

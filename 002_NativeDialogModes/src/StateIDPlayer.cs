@@ -1,0 +1,13 @@
+/// <summary>
+/// The field players' states (NPCPlayerControl).
+/// </summary>
+public enum StateIDPlayer
+{
+	NullStateID,
+	Esperando,
+	EsperandoIndividualmente,
+	YendoARegion,
+	MoviendoseEnRegion,
+	Defendiendo,
+	CorriendoAPorteria
+}
