@@ -17,9 +17,10 @@ namespace Game.Tests
 		public readonly Session Session = new Session();
 		public string Screen;
 
-		public Run(string user = "player1", string online = null)
+		/// <param name="data">The data folder of an earlier run, for a second start; a new one when null.</param>
+		public Run(string user = "player1", string online = null, string data = null)
 		{
-			Stubs.Settings.DataDir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+			Stubs.Settings.DataDir = data ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 			Stubs.Settings.OnlineDir = online ?? Path.Combine(Stubs.Settings.DataDir, "online");
 			Stubs.Settings.User = user;
 			Stubs.Settings.Language = "English";
