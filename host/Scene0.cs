@@ -18,7 +18,7 @@ namespace Host
 			Kept("StoreSoccerKit").AddComponent<SoccerHeroesStoreKit>();
 			Kept("DailyManager").AddComponent<DailyManager>();
 			Kept("VideoManagerinGame").AddComponent<VideoManager>();
-			Kept("Header").AddComponent<Header>();
+			Kept("Header").AddComponent<Header>().headerPrefab = HeaderPrefab.Build();
 			Kept("GUILogicaGeneral").AddComponent<GUILogicaGeneral>();
 			Kept("NotificationManagerSH").AddComponent<NotificationManagerSH>();
 			Kept("AudioMusic").AddComponent<AudioSource>().loop = true;

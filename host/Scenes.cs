@@ -9,6 +9,11 @@ namespace Host
 		public static void Register()
 		{
 			Engine.RegisterScene(0, Scene0.Build);
+			Engine.RegisterScene(1, Scene1.Build);
+			Engine.RegisterScene(2, Scene2.Build);
+			Engine.RegisterScene(3, Scene3.Build);
+			Engine.RegisterScene(5, Scene3.Build);
+			Engine.RegisterScene(4, Scene2.Build);
 		}
 	}
 }

@@ -19,7 +19,7 @@ namespace Host
 			Engine.Reset();
 			Scenes.Register();
 			Engine.LoadScene(0);
-			Engine.Frame();
+			Frame();
 			return Screen();
 		}
 
@@ -33,11 +33,12 @@ namespace Host
 			{
 				switch (w[0])
 				{
-					case "click": error = Send(Arg(w, 1), "OnClick", null); break;
+					case "click": error = Send(Arg(w, 1), "OnClick", null, w.Length > 2 ? string.Join(" ", w.Skip(2)) : null); break;
 					case "press": error = Send(Arg(w, 1), "OnPress", true); break;
 					case "release": error = Send(Arg(w, 1), "OnPress", false); break;
 					case "drag": error = Drag(Arg(w, 1), Arg(w, 2)); break;
 					case "select": error = Select(Arg(w, 1), string.Join(" ", w.Skip(2))); break;
+					case "type": error = Write(Arg(w, 1), string.Join(" ", w.Skip(2))); break;
 					case "key":
 						if (Arg(w, 1).ToLowerInvariant() != "escape") { error = "unknown key " + Arg(w, 1); break; }
 						Input.PressKey(KeyCode.Escape);
@@ -53,9 +54,17 @@ namespace Host
 				}
 			}
 			catch (Exception e) { error = e.Message; }
-			if (w[0] != "wait" && error == null) Engine.Frame();
+			if (w[0] != "wait" && error == null) Frame();
 			if (Engine.QuitRequested) { Quit(); return "quit"; }
 			return (error != null ? "! " + error + "\n" : "") + Screen();
+		}
+
+		/// <summary>One frame; when it loads a scene, that scene's first frame too (its Start runs), as a player sees it before touching it.</summary>
+		static void Frame()
+		{
+			int escena = Engine.ActiveScene;
+			Engine.Frame();
+			if (Engine.ActiveScene != escena) Engine.Frame();
 		}
 
 		static string Arg(string[] w, int i)
@@ -71,8 +80,8 @@ namespace Host
 			Ended = true;
 		}
 
-		/// <summary>Finds what a command names: an active object, Type.Value (a button by its function) or Type.Method.</summary>
-		static string Send(string target, string message, object value)
+		/// <summary>Finds what a command names: an active object, Type.Value (a button by its function) or Type.Method (with arg, one taking it).</summary>
+		static string Send(string target, string message, object value, string arg = null)
 		{
 			int dot = target.IndexOf('.');
 			if (dot > 0)
@@ -85,21 +94,44 @@ namespace Host
 					FieldInfo function = candidates[0].GetType().GetField("function");
 					if (function != null && function.FieldType.IsEnum)
 					{
-						MonoBehaviour button = candidates.FirstOrDefault(c => function.GetValue(c).ToString() == member);
+						MonoBehaviour button = candidates.FirstOrDefault(c => function.GetValue(c).ToString() == member && Touchable(c.gameObject));
 						if (button == null) return "no active " + type + " with function " + member;
 						return Engine.SendTo(button, message, value) ? null : type + " has no " + message;
 					}
-					MethodInfo m = candidates[0].GetType().GetMethod(member, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
-					if (m != null && message == "OnClick") { m.Invoke(candidates[0], null); return null; }
+					MethodInfo m = candidates[0].GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(x => x.Name == member && x.GetParameters().Length == (arg == null ? 0 : 1));
+					if (m != null && message == "OnClick")
+					{
+						try { m.Invoke(candidates[0], arg == null ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) }); }
+						catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return member + " threw " + e.InnerException.GetType().Name; }
+						return null;
+					}
 				}
 				else if (GameObject.Find(target) == null)
 					return "no active " + type;
 			}
 			GameObject go = GameObject.Find(target);
 			if (go == null) return "no active object " + target;
+			if (!Touchable(go)) return target + " can't be touched (its collider is off)";
 			bool received = false;
 			foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>()) received |= Engine.SendTo(c, message, value);
 			return received ? null : target + " does not answer " + message;
+		}
+
+		/// <summary>A touch reaches an object unless its collider is switched off (a locked button).</summary>
+		static bool Touchable(GameObject go)
+		{
+			Collider col = go.GetComponent<Collider>();
+			return col == null || col.enabled;
+		}
+
+		/// <summary>The player types text into an input: the text of its label.</summary>
+		static string Write(string input, string text)
+		{
+			GameObject go = GameObject.Find(input);
+			UILabel label = go == null ? null : go.GetComponent<UILabel>();
+			if (label == null) return "no active input " + input;
+			label.text = text;
+			return null;
 		}
 
 		static string Drag(string item, string surface)

@@ -214,7 +214,7 @@ public class AnimationManager : MonoBehaviour
 				// The team name comes from Manager rather than the player, so jc is ignored for
 				// this clip.
 				nombreFinal = (string) Manager.Instance.nombreequipo;
-				if(SingletonGameLogic<GameLogic>.Instance.esGol=true){
+				if(SingletonGameLogic<GameLogic>.Instance.esGol==true){
                     keyComentario = comentarista.EscogeComentario(keyComentario, nombreFinal,
                         new string[] { "CommentCampoScroll1", "CommentCampoScroll2", "CommentCampoScroll3" }
                     );

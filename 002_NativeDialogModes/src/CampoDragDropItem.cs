@@ -387,8 +387,9 @@ public class CampoDragDropItem : UIDragDropItem
 		if(containerItem)
         {
 			if(jOriginal != null && jDestino != null){
-				ComprobarPosicionOriginal(containerItem, jOriginal.posicion, jOriginal.numerocampo, jOriginal.valorglobal);
-				ComprobarPosicionOriginal(this, jDestino.posicion, jDestino.numerocampo, jDestino.valorglobal);
+				// Both were read before the swap, so each now stands on the other's old number.
+				ComprobarPosicionOriginal(containerItem, jOriginal.posicion, jDestino.numerocampo, jOriginal.valorglobal);
+				ComprobarPosicionOriginal(this, jDestino.posicion, jOriginal.numerocampo, jDestino.valorglobal);
 			}
         }
     }

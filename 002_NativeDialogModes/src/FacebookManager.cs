@@ -221,11 +221,11 @@ public class FacebookManager : MonoBehaviour
 		
 			saveUserPermission();
 
-			ranking = GameObject.Find("ManagerRanking").GetComponent<ManagerRanking>();
 			Transform cam = GameObject.Find("Camera").transform;
 
             GameObject prefabRank = Resources.Load("PanelRanking") as GameObject;
 			NGUITools.AddChild(cam.gameObject,prefabRank);
+			ranking = GameObject.Find("ManagerRanking").GetComponent<ManagerRanking>();
 			ranking.grid =  GameObject.Find("ItemRanking");	
 			
         }

@@ -779,8 +779,9 @@ public class GUIGestionLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// Repeating tick for the card energy bars. It stops once the main card bar is full and clears
-    /// both refill flags, which lets UpLevel and FillBlueBottle work again.
+    /// Repeating tick for the card energy bars. It stops once the main card bar is full, clears
+    /// both refill flags, which lets UpLevel and FillBlueBottle work again, and reads the refilled
+    /// player again for the next training.
     /// </summary>
     private void LlenarBotellaCarta()
     {
@@ -800,6 +801,7 @@ public class GUIGestionLogic : MonoBehaviour
             this.comprandoBotella = false;
             this.llenandobotella = false;
             base.CancelInvoke("LlenarBotellaCarta");
+            this.j = Singleton<Manager>.Instance.RecuperarJugador(this.j.numerocampo, false);
         }
     }
 
@@ -1190,7 +1192,7 @@ public class GUIGestionLogic : MonoBehaviour
             Singleton<Manager>.Instance.ActualizarJugadorAlSubirExperiencia(new int?(this.j.idjugador), this.experienciaActual, this.energiaActual, this.nivelActual);
             Singleton<Manager>.Instance.ActualizarPlayerPrefPoder(this.objPlayer.poder);
             base.CancelInvoke("BajarExperiencia");
-            this.j = Singleton<Manager>.Instance.RecuperarJugadorActual(this.j.idjugador);
+            this.j = Singleton<Manager>.Instance.RecuperarJugadorActual(this.j.numerocampo);
         }
     }
 
@@ -1246,6 +1248,7 @@ public class GUIGestionLogic : MonoBehaviour
                 // spent.
                 this.NivelSubido = true;
                 Singleton<Manager>.Instance.ActualizarJugadorAlSubirNivel(this.j.idjugador, this.experienciaActual, this.energiaActual, this.nivelActual);
+                Singleton<Manager>.Instance.ActualizarPlayerPrefPoder(this.objPlayer.poder);
                 if (this.j.valornivelmaximo == this.nivelActual)
                 {
                     this.lbNivelActual.text = "Level MAX " + this.j.posicion;
@@ -1730,7 +1733,7 @@ public class GUIGestionLogic : MonoBehaviour
                         this.j = Singleton<Manager>.Instance.RecuperarJugador(jugadorTemporal.numerocampo, true);
                         UISprite flEnergiaJugadorActual = GameObject.Find("spEnergyCard").GetComponent<UISprite>();
                         UILabel lbValorGlobalAux = GameObject.Find("lbValueCard").GetComponent<UILabel>();
-                        this.FillCard(this.j.idjugador, flEnergiaJugadorActual, lbValorGlobalAux);
+                        this.FillCard(this.j.numerocampo, flEnergiaJugadorActual, lbValorGlobalAux);
                         break;
                     }
                 }
@@ -1773,6 +1776,8 @@ public class GUIGestionLogic : MonoBehaviour
                 this.j = Singleton<Manager>.Instance.RecuperarJugadorActual(numeroCampoOcupado);
                 CampoDragDropItem PonerCampoOcupado = GameObject.Find(this.j.numerocampo.ToString()).GetComponent<CampoDragDropItem>();
                 PonerCampoOcupado.RellenarHuecoJugador(this.j);
+                this.lbPoder.text = Singleton<Manager>.Instance.objetoplayer.poder.ToString();
+                this.lbMonedas.text = Singleton<Manager>.Instance.objetoplayer.monedas.ToString();
                 base.StartCoroutine(this.DestruirPlayerMercadoFichaje(JugadorRecibido));
                 GameObject.Find("Manager").GetComponent<Google_Play_Games_Manager>().DesbloquearLogro(8);
             }

@@ -57,6 +57,7 @@ public class GUIHeaderLogic : MonoBehaviour {
 	public GameObject btConnectGP;
 	void Awake(){
 		UpdateGUI();
+		SetNuevoNombreEquipo();
 	}
 
 	void Start(){
@@ -297,12 +298,12 @@ public class GUIHeaderLogic : MonoBehaviour {
 			case "botellaazul":
 				RewardFinal.SetDimensions(83, 124);
 				Singleton<Manager>.Instance.objetoplayer.botellasazules += cantidadPremio;
-				Singleton<Manager>.Instance.ActualizarPlayerPrefBotellaAzul(cantidadPremio);
+				Singleton<Manager>.Instance.ActualizarPlayerPrefBotellaAzul(Singleton<Manager>.Instance.objetoplayer.botellasazules);
 				break;
 			case "botellaroja":
 				RewardFinal.SetDimensions(83, 124);
 				Singleton<Manager>.Instance.objetoplayer.botellasrojas += cantidadPremio;
-				Singleton<Manager>.Instance.ActualizarPlayerPrefBotellaRoja(cantidadPremio);
+				Singleton<Manager>.Instance.ActualizarPlayerPrefBotellaRoja(Singleton<Manager>.Instance.objetoplayer.botellasrojas);
 				break;
 			case "jugador":
 				break;

@@ -661,7 +661,6 @@ public class GUIMenuLogic : MonoBehaviour
 		this.spReward.enabled = false;
 		this.lbReward.enabled = false;
 		Singleton<Manager>.Instance.objetoFinPartido.idPartidoActual = idEquipo;
-		NGUITools.SetActive(this.panelVentana.gameObject, true);
 		Singleton<Manager>.Instance.idEquipoCPU = idEquipo;
 		Singleton<Manager>.Instance.isPartidoGanado = true;
 		Singleton<Manager>.Instance.equipoActual = Singleton<CargarBBDD>.Instance.RecuperarEquipo(idEquipo);
@@ -680,6 +679,7 @@ public class GUIMenuLogic : MonoBehaviour
 		{
 			this.lbPuntuacionGlobal.GetComponent<UILocalize>().key = "dificultaddificil";
 		}
+		NGUITools.SetActive(this.panelVentana.gameObject, true);
 		this.nombreEquipo.text = Singleton<Manager>.Instance.partidoActualDelTorneo.nombre;
 		this.spEscudoVentana.spriteName = Singleton<Manager>.Instance.partidoActualDelTorneo.escudo;
 		// premio "nulo" marks a reward that is already collected, so the tick is shown. When

@@ -130,8 +130,8 @@ public class GestionButton : MonoBehaviour
                         SpriteSeleccion.spriteName = "Miniatura_circuloS";
                         Singleton<Manager>.Instance.PlaySound("043 Clic");
                         
-                        // The object's name is the player id and must parse as an integer,
-                        // otherwise int.Parse throws.
+                        // The object's name is the player's field number and must parse as an
+                        // integer, otherwise int.Parse throws.
                         guiLogic.FillCard(int.Parse(gameObject.name), filledEnergy, lbValorGlobal);
 
                         // Raise the card's widgets by 10 while held so it draws above its

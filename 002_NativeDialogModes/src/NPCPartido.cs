@@ -1043,6 +1043,8 @@ public class NPCPartido : MonoBehaviour
 			{
 				JugadorCampo jugadorPasar = GameLogic.Instance.CalculaJugadorMasCercano(GameLogic.Instance.jugadorPosesion, true);
 				GameLogic.Instance.jugadorObjetivoPase = jugadorPasar;
+				// With no team-mate to receive it, the carrier dribbles instead (E2 keeps running).
+				if (!jugadorPasar) accion = PlayerController.TiposAccion.Regatear;
 			}
 			GameLogic.Instance.iaController.accion = accion;
 		}

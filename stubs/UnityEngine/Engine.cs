@@ -39,6 +39,9 @@ namespace Stubs
 		public static readonly Dictionary<string, Object> Assets = new Dictionary<string, Object>();
 		/// <summary>Builds the scene of that build index, as the scene file would.</summary>
 		public static void RegisterScene(int index, Action builder) { builders[index] = builder; }
+		static readonly HashSet<(Component, string)> leftEmpty = new HashSet<(Component, string)>();
+		/// <summary>A builder: those serialized fields stay empty (null), as the scene leaves them, with no placeholder.</summary>
+		public static void LeaveEmpty(Component c, params string[] fields) { foreach (string f in fields) leftEmpty.Add((c, f)); }
 
 		/// <summary>Forgets every object, timer and setting read so far (a new run).</summary>
 		public static void Reset()
@@ -378,6 +381,7 @@ namespace Stubs
 			foreach (Component c in built.Keys.ToArray())
 				if (c is Behaviour b && !c.destroyed && c.gameObject.activeInHierarchy && !b.awoken) Wake(b);
 			built.Clear();
+			leftEmpty.Clear();
 			UnityEngine.SceneManagement.SceneManager.RaiseLoaded(index);
 			foreach (Behaviour b in LiveBehaviours())
 				if (b is MonoBehaviour) Send(b, "OnLevelWasLoaded", index, false);
@@ -408,7 +412,7 @@ namespace Stubs
 				if (ft == typeof(string) && v == null) f.SetValue(c, "");
 				else if (ft.IsArray && v == null) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && v == null) f.SetValue(c, Activator.CreateInstance(ft));
-				else if (typeof(Object).IsAssignableFrom(ft) && (v as Object) == null && depth < 3 && !IsStub(f.DeclaringType))
+				else if (typeof(Object).IsAssignableFrom(ft) && (v as Object) == null && depth < 3 && !IsStub(f.DeclaringType) && !leftEmpty.Contains((c, f.Name)))
 					f.SetValue(c, Placeholder(ft, f.Name, c.transform, depth + 1));
 			}
 		}

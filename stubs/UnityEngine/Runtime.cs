@@ -37,16 +37,15 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
 
 		public static bool GetKeyDown(KeyCode key) { return pressed.Contains(key); }
 
-		/// <summary>The host: the key went down; GetKeyDown answers true during the next frame.</summary>
-		public static void PressKey(KeyCode key) { down.Add(key); }
+		/// <summary>The host, between frames: the key went down; GetKeyDown answers true during the next frame.</summary>
+		public static void PressKey(KeyCode key) { pressed.Add(key); }
 
-		internal static void EndFrame() { pressed.Clear(); pressed.UnionWith(down); down.Clear(); }
-		internal static void Reset() { down.Clear(); pressed.Clear(); }
+		internal static void EndFrame() { pressed.Clear(); }
+		internal static void Reset() { pressed.Clear(); }
 	}
 
 	public static class PlayerPrefs
