@@ -22,6 +22,7 @@ namespace Host
 			GameObject goGui = Child(root, "GUI");
 			GUIIngameLogic gui = goGui.AddComponent<GUIIngameLogic>();
 			goGui.AddComponent<IAController>();
+			Engine.LeaveEmpty(gui, "btContinue");
 
 			// HUD: score and clock, pause, kick-off button, the card of the player shown.
 			GameObject hud = Panel(goGui, "pnHUD", true, out gui.pnHUD);
