@@ -127,6 +127,7 @@ namespace Host
 			// The radar pitch (9 by 4 cells of 60 pixels, its origin the lower left corner) with its
 			// goals; the markers go under it.
 			GameObject goCampo = Child(goGui, "Campo");
+			goCampo.transform.localPosition = gui.campoRadar.localPosition;
 			goCampo.AddComponent<UIPanel>();
 			UISprite spCampo = Sprite(goCampo, null, "campo");
 			spCampo.width = 540;
@@ -149,7 +150,9 @@ namespace Host
 			new GameObject("NPCPartido").AddComponent<NPCPartido>();
 		}
 
-		/// <summary>The animation prefab: AnimationManager and one clip a child, each with its length in frames (30 a second).</summary>
+		/// <summary>The animation prefab: AnimationManager and one clip a child, each with its length in frames (30 a
+		/// second). The stadium scroll and the run loop, and the still pictures last, until the next clip is queued:
+		/// they end a sequence while the match waits for the player.</summary>
 		static GameObject Animaciones(Comentarista comentarista)
 		{
 			GameObject go = new GameObject("Animaciones");

@@ -1,5 +1,5 @@
 // The scenes of the build, by build index: each builder makes what the scene file would hold
-// (see README). A build index with no builder yet loads an empty scene that says so.
+// (see README).
 using Stubs;
 
 namespace Host
@@ -14,6 +14,8 @@ namespace Host
 			Engine.RegisterScene(3, Scene3.Build);
 			Engine.RegisterScene(5, Scene3.Build);
 			Engine.RegisterScene(4, Scene2.Build);
+			// The end of an online return leg: nothing in the game's code belongs to this scene.
+			Engine.RegisterScene(6, () => new UnityEngine.GameObject("UI Root"));
 		}
 	}
 }

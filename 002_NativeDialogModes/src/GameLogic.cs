@@ -699,13 +699,11 @@ public class GameLogic : SingletonGameLogic<GameLogic> {
 	/// </summary>
 	public void SetEsperando(bool esperar)
 	{
-		// Stopping by name does not halt a coroutine started from an IEnumerator, so this call
-		// does not end an earlier GastaEnergiaCorrer started that way.
 		StopCoroutine ("GastaEnergiaCorrer");
 		
 		if (!esperar)
 		{
-			StartCoroutine(GastaEnergiaCorrer());
+			StartCoroutine("GastaEnergiaCorrer");
 		}
 		esperando = esperar;
 	}
@@ -1237,7 +1235,7 @@ public class GameLogic : SingletonGameLogic<GameLogic> {
 		if (!esperando)
 		{
 			StopCoroutine("GastaEnergiaCorrer");
-			StartCoroutine(GastaEnergiaCorrer());
+			StartCoroutine("GastaEnergiaCorrer");
 		}
 	}
 

@@ -100,12 +100,16 @@ namespace Game.Tests
 		public void Pause_StopsTheClock_AbandonSavesEnergyAndGoesToTheMenu()
 		{
 			var run = Partido();
-			run.Do("click GUIGameButton.Sacar", "wait 6", "click GUIGameButton.ShowPausa", "wait 5");
-			int minuto = G.tiempoPartido;
-			Assert.True(minuto > 0);
+			run.Do("click GUIGameButton.Sacar");
+			HastaCorrer(run);
+			run.Do("click GUIGameButton.ShowPausa");
+			int minuto = G.tiempoPartido, energia = G.jugadorPosesion.datos.valorenergiaactual;
+			run.Do("wait 5");
 			Assert.Contains("[pnPausa]", run.Screen);
-			run.Do("click GUIGameButton.HidePausa", "wait 3");
+			Assert.Equal((minuto, energia), (G.tiempoPartido, G.jugadorPosesion.datos.valorenergiaactual));
+			run.Do("click GUIGameButton.HidePausa", "wait 4");
 			Assert.True(G.tiempoPartido > minuto);
+			Assert.InRange(energia - G.jugadorPosesion.datos.valorenergiaactual, 1, 2);	// the carrier spends a point every 2 s
 			run.Do("key escape", "wait 1");
 			Assert.Contains("[pnPausa]", run.Screen);
 			run.Do("key escape", "wait 1");
