@@ -13,6 +13,9 @@ namespace Host
 	{
 		public static void Build()
 		{
+			// Its Start fills the card with the first player before GUIGestionLogic's Start reads it
+			// (the countdown that ran out refills the card's player): it comes first in the scene.
+			GameObject animacion = Hijo(null, "AnimarJugadoresInicial");
 			GameObject root = Hijo(null, "UI Root");
 			root.AddComponent<UIRoot>();
 			Hijo(root, "Camera");	// Header puts the header under the root's first child
@@ -28,7 +31,7 @@ namespace Host
 			Vector2[] sitio = { new Vector2(0, -300), new Vector2(-300, -150), new Vector2(-100, -150), new Vector2(100, -150), new Vector2(300, -150),
 				new Vector2(-300, 0), new Vector2(-100, 0), new Vector2(100, 0), new Vector2(300, 0), new Vector2(-100, 150), new Vector2(100, 150) };
 			for (int n = 1; n <= 15; n++) slots[n - 1] = Slot(n, n <= 11 ? campo : banquillo.gameObject, campo.transform, banquillo, n <= 11 ? sitio[n - 1] : Vector2.zero);
-			AnimarJugadoresInicial animar = campo.AddComponent<AnimarJugadoresInicial>();
+			AnimarJugadoresInicial animar = animacion.AddComponent<AnimarJugadoresInicial>();
 			animar.JugadoresIniciales = slots[..11];
 			animar.GridBanquillo = banquillo;
 			animar.lbValorGlobalAUx = slots[0].lbGlobal;
