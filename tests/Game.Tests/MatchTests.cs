@@ -25,7 +25,7 @@ namespace Game.Tests
 
 		/// <summary>Plays as a player would until hecho holds: kicks off, stops play now and then, shoots,
 		/// dribbles, tackles, catches and passes from the keeper.</summary>
-		static void Jugar(Run run, Func<bool> hecho)
+		internal static void Jugar(Run run, Func<bool> hecho)
 		{
 			for (int i = 0; i < 3000 && !hecho(); i++)
 			{
@@ -36,7 +36,7 @@ namespace Game.Tests
 				else if (gui.pnAcciones.gameObject.activeInHierarchy)
 					c = "click " + (Activo("btAtrapar") ? "btAtrapar" : gui.btRegatearContinuar.function == GUIGameButton.GameButtonFunction.Regatear ? "btRegatearContinuar" : "btChutarEntrar");
 				else if (gui.pnPasar.gameObject.activeInHierarchy)
-					c = gui.botonesPasar.gameObject.activeSelf ? "click GUIGameButton.Accion" : "click " + G.jugadoresEquipoJugador.First(j => j != G.jugadorPosesion && j.datos.numerocampo > 1).name;
+					c = gui.botonesPasar.gameObject.activeSelf ? "click GUIGameButton.Accion" : "click " + G.jugadoresEquipoJugador.First(j => j != G.jugadorPosesion && j.datos.numerocampo > 1 && j.GetComponent<Collider>().enabled).name;
 				run.Do(c, "wait 1");
 			}
 			Assert.True(hecho());

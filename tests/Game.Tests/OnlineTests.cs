@@ -11,7 +11,6 @@ namespace Game.Tests
 	public class OnlineTests
 	{
 		static GameLogic G { get { return GameLogic.Instance; } }
-		static bool Activo(string nombre) { return GameObject.Find(nombre) != null; }
 		static string Online() { return Path.Combine(Path.GetTempPath(), "game-tests", "online-" + Guid.NewGuid().ToString("N")); }
 
 		static Run Conectado(string user, string online, string data = null)
@@ -21,24 +20,12 @@ namespace Game.Tests
 			return run;
 		}
 
-		/// <summary>From team management to the end screen of the leg: kicks off and takes what the buttons offer.</summary>
+		/// <summary>From team management to the end screen of the leg, played as the match tests play.</summary>
 		static void JugarPierna(Run run)
 		{
 			run.Do("click GestionButton.GoToOnlineMatch");
 			Assert.Equal(5, Engine.ActiveScene);
-			for (int i = 0; i < 3000 && !G.gui.pnFinPartido.gameObject.activeInHierarchy; i++)
-			{
-				GUIIngameLogic gui = G.gui;
-				string c = "wait 0.5";
-				if (Activo("btSacar")) c = "click GUIGameButton.Sacar";
-				else if (Activo("btAcciones") && (G.jugadorPosesion.datos.numerocampo == 1 || i % 8 == 0)) c = "click GUIGameButton.Esperar";
-				else if (gui.pnAcciones.gameObject.activeInHierarchy) c = "click " + (Activo("btAtrapar") ? "btAtrapar" : "btChutarEntrar");
-				else if (gui.pnPasar.gameObject.activeInHierarchy)
-					c = gui.botonesPasar.gameObject.activeSelf ? "click GUIGameButton.Accion"
-						: "click " + G.jugadoresEquipoJugador.First(j => j != G.jugadorPosesion && j.datos.numerocampo > 1 && j.GetComponent<Collider>().enabled).name;
-				run.Do(c, "wait 1");
-			}
-			Assert.True(G.gui.pnFinPartido.gameObject.activeInHierarchy);
+			MatchTests.Jugar(run, () => G.gui.pnFinPartido.gameObject.activeInHierarchy);
 		}
 
 		[Fact]
