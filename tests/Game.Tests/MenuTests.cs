@@ -129,11 +129,13 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void RewardedVideos_PayCoinsAndEnergy()
+		public void RewardedVideos_PayCoinsAndEnergyOnceWatched()
 		{
 			var run = new Run();
 			CargarBBDD.Instance.Ejecutar("UPDATE Jugador SET valorenergiaactual = 1 WHERE idEquipo = 1");
-			run.Do("click GUIHeaderButton.RVMonedas", "wait 6", "click GUIHeaderButton.RVEnergy", "wait 6");
+			run.Do("click GUIHeaderButton.RVMonedas", "wait 2");
+			Assert.Contains("| 1000 | 100", run.Screen);	// nothing paid while the video plays
+			run.Do("wait 4", "click GUIHeaderButton.RVEnergy", "wait 6");
 			Assert.Contains("| 1000 | 110", run.Screen);
 			Assert.All(Manager.Instance.RecuperarJugadoresVenta(), j => Assert.Equal(j.valorenergiamaxima, j.valorenergiaactual));
 		}
