@@ -237,10 +237,11 @@ public class JugadorCampo : MonoBehaviour {
 
             if (lado == Campo.LadoCampo.Derecho)
             {
-                if (distancia >= 0.16f)
+                if (distancia >= 0.16f && transform.position.x > posPorteria.x)
                 {
                     // From 0.16 or farther it aims one unit left of the goal on x, so the run
-                    // comes in at an angle; closer than that it heads straight for the goal.
+                    // comes in at an angle; closer than that, or once past the goal line, it
+                    // heads straight for the goal.
                     desplazamiento = Vector2.ClampMagnitude(posPorteria - new Vector2(1, 0) - (Vector2)transform.position, VELOCIDAD_MOVIMIENTO + bonusVelocidad);
                 }
                 else
@@ -252,7 +253,7 @@ public class JugadorCampo : MonoBehaviour {
             else
             {
                 //movimiento distinto al del lado derecho
-                if (distancia >= 0.16f)
+                if (distancia >= 0.16f && transform.position.x < posPorteria.x)
                 {
                     // Mirror of the right side: it aims one unit right of the goal on x.
                     desplazamiento = Vector2.ClampMagnitude(posPorteria + new Vector2(1, 0) - (Vector2)transform.position, VELOCIDAD_MOVIMIENTO + bonusVelocidad);
