@@ -1766,6 +1766,7 @@ public class GUIGestionLogic : MonoBehaviour
         {
             if (numeroCampoOcupado > 0 && !GestionCambio.estaComprando)
             {
+                GestionCambio.estaComprando = true;
                 // Buying the reward player clears the saved reward id.
                 if (JugadorRecibido == PlayerPrefs.GetInt("idJugadorRecompensa"))
                 {

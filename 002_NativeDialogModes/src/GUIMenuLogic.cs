@@ -348,7 +348,7 @@ public class GUIMenuLogic : MonoBehaviour
 			tipoOnline = tipoOnlineEnum.FINALIZADO;
 			lbIdaVuelta.GetComponent<UILocalize>().key = "finalizado";
 			lbHeaderOnline.GetComponent<UILocalize>().key = "notificacion_turno_finalizado";
-			NGUITools.SetActive(GameObject.Find("spRewardsBg"), false);
+			NGUITools.SetActive(GameObject.Find("spRewardBg"), false);
 		}
 			
 		spReward.MakePixelPerfect();

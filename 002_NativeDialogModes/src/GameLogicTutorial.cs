@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using Object = UnityEngine.Object;
 using UnityEngine;
 
@@ -61,6 +62,11 @@ public class NPCTutorial:NPCPartido
         public override void InitState()
         {
             Debug.Log("ESTADOINICIAL");
+        }
+
+        public override IEnumerator Reason(NPCPartido partido)
+        {
+            yield return null;
         }
 
         //---------------Action-------------------------

@@ -198,7 +198,7 @@ public class Manager : Singleton<Manager>
 	}
 
 	/// <summary>
-	/// Pays for a market player with coins and power. Returns 999 when every field number is taken,
+	/// Whether a market player can be bought. Returns 999 when every field number is taken,
 	/// 0 when the prices cannot be paid, and otherwise the field number the player will take.
 	/// </summary>
 	public int ActualizarCompraFichaje(int idJugador)
@@ -213,16 +213,17 @@ public class Manager : Singleton<Manager>
 		{
 			return 0;
 		}
-		ActualizarPlayerPrefMonedas(objetoplayer.monedas - fichaje.valorPrecioMoneda);
-		ActualizarPlayerPrefPoder(objetoplayer.poder - fichaje.valorPrecioPoder);
 		return campoLibre;
 	}
 
 	/// <summary>
-	/// The paid player joins the user's team on the first free field number.
+	/// The player is paid with coins and power and joins the user's team on the first free field number.
 	/// </summary>
 	public void ActualizarJugadorComprado(int idJugador)
 	{
+		Jugador fichaje = RecuperarJugadorPorId(idJugador);
+		ActualizarPlayerPrefMonedas(objetoplayer.monedas - fichaje.valorPrecioMoneda);
+		ActualizarPlayerPrefPoder(objetoplayer.poder - fichaje.valorPrecioPoder);
 		MoverJugador(idJugador, 1, PrimerCampoLibre());
 	}
 
@@ -326,7 +327,7 @@ public class Manager : Singleton<Manager>
 
 	/// <summary>
 	/// The gift player of a won match. With a full squad he waits in the market, marked as new;
-	/// otherwise he joins the team on the field number given, which the team screen marks as new.
+	/// otherwise he joins the team on the first free field number, which the team screen marks as new.
 	/// </summary>
 	public void ActualizarJugadorRecompensa(int idJugador, bool alMercado, int numeroCampo)
 	{
@@ -338,7 +339,8 @@ public class Manager : Singleton<Manager>
 		}
 		else
 		{
-			MoverJugador(idJugador, 1, numeroCampo);
+			objetoFinPartido.numeroCampo = PrimerCampoLibre();
+			MoverJugador(idJugador, 1, objetoFinPartido.numeroCampo);
 		}
 	}
 

@@ -27,7 +27,7 @@ public class RecuperarJugadorCampo : MonoBehaviour
         float auxAmpliacion2 = 0;
         float cuentaEnergia = 0;
 
-        // The object's name is the player id and must parse as an integer.
+        // The object's name is the player's field number and must parse as an integer.
         j = Singleton<Manager>.Instance.RecuperarJugador(int.Parse(gameObject.name),true);
 
         lbPosicion.text = j.posicion.ToString();

@@ -117,6 +117,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Market_ASecondBuyBeforeTheCardIsGone_ChargesNothing()
+		{
+			var run = Gestion();
+			run.Do("click GestionButton.ShowMarket", "wait 1", "click GestionButton.BuyPlayer", "click GestionButton.BuyPlayer", "wait 1");
+			Assert.Equal((900, 50), (PlayerPrefs.GetInt("poder"), PlayerPrefs.GetInt("monedas")));
+			Assert.Equal(14, Manager.Instance.CalcularJugadoresEquipoUsuario());
+			SinErrores();
+		}
+
+		[Fact]
 		public void Market_NoFreePlaceForAPurchase_NoSaleWithElevenPlayers()
 		{
 			var run = Gestion();

@@ -67,11 +67,13 @@ namespace Game.Tests
 		[Theory]
 		[InlineData(2, 13)]	// coins
 		[InlineData(4, 13)]	// player 901, who joins the squad
+		[InlineData(4, 12)]	// player 901, who takes the place that a sale left free
 		[InlineData(4, 15)]	// player 901, who waits in the market: the squad is full
 		public void Result_AWinPaysTheRivalsPrize_EnergySaved_BackToTheMenu(int rival, int plantilla)
 		{
 			var run = Partido();
 			for (int id = 1001; id < 1001 + plantilla - 13; id++) Manager.Instance.ActualizarJugadorComprado(id);
+			if (plantilla == 12) Manager.Instance.BorrarYActualizarJugadorAlVender(12);
 			Manager.Instance.equipoActual = CargarBBDD.Instance.RecuperarEquipo(rival);	// as the map's window sets it
 			run.Do("click GUIGameButton.Sacar", "wait 10");
 			G.golesJugador = 1;
@@ -85,7 +87,7 @@ namespace Game.Tests
 				Assert.Equal((0, 901), (Id(901).idEquipo, PlayerPrefs.GetInt("idJugadorRecompensa")));
 				run.Do("click GUIGameButton.GoToMenuFinish");
 			}
-			else if (rival == 4) Assert.Equal((1, 14), (Id(901).idEquipo, Id(901).numerocampo));
+			else if (rival == 4) Assert.Equal((1, plantilla == 12 ? 12 : 14), (Id(901).idEquipo, Id(901).numerocampo));
 			else
 			{
 				Assert.Equal((120, 1100), (PlayerPrefs.GetInt("monedas"), PlayerPrefs.GetInt("poder")));
@@ -212,6 +214,17 @@ namespace Game.Tests
 			G.jugadorPosesion = conBalon;
 			G.jugadorPosesion = b;
 			Assert.Equal(("jugadorPlayer", "ball"), (conBalon.GetComponent<UISprite>().spriteName, b.GetComponent<UISprite>().spriteName));
+		}
+
+		[Fact]
+		public void Run_ACarrierWideOfTheGoal_EndsAtTheGoalNotPastTheGoalLine()
+		{
+			Partido();
+			JugadorCampo extremo = Jugador("2_9");	// an angled run, at the left goal
+			Vector3 porteria = extremo.campoRadar.porteriaIzq.position;
+			extremo.transform.position = porteria + new Vector3(0.75f, 0.3f, 0);
+			for (int i = 0; i < 600; i++) extremo.IrAPorteria();
+			Assert.True(Vector2.Distance(extremo.transform.position, porteria) < 0.16f);
 		}
 
 		[Fact]
