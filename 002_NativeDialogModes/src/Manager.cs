@@ -332,14 +332,13 @@ public class Manager : Singleton<Manager>
 	public void ActualizarJugadorRecompensa(int idJugador, bool alMercado, int numeroCampo)
 	{
 		objetoFinPartido.idJugadorRecompensa = idJugador;
-		objetoFinPartido.numeroCampo = numeroCampo;
+		objetoFinPartido.numeroCampo = alMercado ? numeroCampo : PrimerCampoLibre();
 		if (alMercado)
 		{
 			PlayerPrefs.SetInt("idJugadorRecompensa", idJugador);
 		}
 		else
 		{
-			objetoFinPartido.numeroCampo = PrimerCampoLibre();
 			MoverJugador(idJugador, 1, objetoFinPartido.numeroCampo);
 		}
 	}
