@@ -216,7 +216,7 @@ public class AnimacionBase : MonoBehaviour
 					int gi = int.Parse( g, System.Globalization.NumberStyles.HexNumber );
 					int bi = int.Parse( b, System.Globalization.NumberStyles.HexNumber );
 
-					mr.material.color = new Color( ri / 256.0f, gi / 256.0f, bi / 256.0f );
+					mr.material.color = new Color( ri / 255.0f, gi / 255.0f, bi / 255.0f );
 				}
 				else
 				{

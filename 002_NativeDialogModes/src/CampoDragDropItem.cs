@@ -433,6 +433,7 @@ public class CampoDragDropItem : UIDragDropItem
 		} else {
 			MarcarBlanco (_item.lbGlobal, _valorGlobal, _item.lbPosicion);
 		}
+		_item.ColorRed = _item.lbGlobal.color == Color.red;
 	}
 	// Funcion para marcar en rojo la posicion y valor global del jugador que estamos comprobando si esta fuera de su posicion
 	private void MarcarRojo(UILabel auxLbGlobal, int auxValorGlobal, UILabel auxLbPosicion)
@@ -447,7 +448,6 @@ public class CampoDragDropItem : UIDragDropItem
 		auxLbGlobal.text = auxValorGlobal.ToString ();
 		auxLbGlobal.color = Color.white;
 		auxLbPosicion.color = Color.white;
-		this.ColorRed = false;
 	}
 	
 	public void DejarVacioJugadorCampo(){

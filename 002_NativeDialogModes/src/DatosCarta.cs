@@ -123,8 +123,9 @@ public class DatosCarta : MonoBehaviour
 				break;
 		}
 
-		// Star icons are enabled but never disabled, so refilling with fewer stars keeps earlier
-		// ones visible; more stars than spEstrellasSubir holds throws.
+		// Every star icon is turned off before the player's stars are turned on; more stars than
+		// spEstrellasSubir holds throws.
+		foreach (UISprite estrella in spEstrellasSubir) estrella.enabled = false;
 		for(int i = 0; i < valorestrellas; i++)
 		{
 			spEstrellasSubir[i].enabled = true;

@@ -77,14 +77,13 @@ public class FSMPartido
         }
 
         //Mira si el estado actual tiene la transicion pasada por parametro
-        currentState.LeaveState(); //Cuando se sale de un estado que no se utilice para despues (limpiar para evitar memory leaks)
-        // LeaveState has already run, so a transition with no target still calls LeaveState on a
-        // state that stays current.
+        // A transition with no target leaves the current state as it is, without LeaveState.
         StateIDPartido id = currentState.GetOutputState(trans);
         if (id == StateIDPartido.NullStateID)
         {
             return;
         }
+        currentState.LeaveState(); //Cuando se sale de un estado que no se utilice para despues (limpiar para evitar memory leaks)
 
         currentStateID = id;
         // If the target ID was never added, currentStateID changes but currentState keeps the old

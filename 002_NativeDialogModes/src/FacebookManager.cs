@@ -279,7 +279,7 @@ public class FacebookManager : MonoBehaviour
         {
             var entry = (Dictionary<string, object>)scoreEntry;
             var user = (Dictionary<string, object>)entry["user"];			
-
+            Username = ((string)user["name"]).Split(' ')[0];
             myScore = getScoreFromEntry(entry).ToString ();  
 		 
         }  
@@ -383,7 +383,7 @@ public class FacebookManager : MonoBehaviour
 
             if (!wasMe)
             {
-				ranking.addMe(20, base.name, myScore, Avatar);
+				ranking.addMe(20, Username, myScore, Avatar);
             }
         }
 

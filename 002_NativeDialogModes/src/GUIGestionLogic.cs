@@ -416,8 +416,9 @@ public class GUIGestionLogic : MonoBehaviour
             TimeSpan ts_Now = TimeSpan.Parse(currentTime);
             TimeSpan ts_Before = TimeSpan.Parse(timeLastTime);
             // Only the hour, minute and second of each moment are stored, so the time away is
-            // measured between two times of day.
+            // measured between two times of day; a save before midnight read after it adds a day.
             TimeSpan ts_Diff = ts_Now - ts_Before;
+            if (ts_Diff < TimeSpan.Zero) ts_Diff += TimeSpan.FromDays(1);
             tiempoCalculado = this.tiempoRestante - ts_Diff;
             TimeSpan ts_tempCero = TimeSpan.Parse("00:00:00");
             string dbTiempoMaxTorneo = string.Empty;

@@ -171,6 +171,8 @@ public class GUIHeaderLogic : MonoBehaviour {
 
 		if(keyTexto == "windowredbottle"){
 			NGUITools.SetActive(objBotellaRoja, true);
+		}else{
+			NGUITools.SetActive(objBotellaRoja, false);
 		}
 
 		if(keyTexto == "windowloser"){
@@ -180,6 +182,8 @@ public class GUIHeaderLogic : MonoBehaviour {
 		}
 		if(keyTexto == "notificacion_nuevo_partido"){
 			NGUITools.SetActive(btAceptarInvitacion, true);
+		}else{
+			NGUITools.SetActive(btAceptarInvitacion, false);
 		}
 
 		if(keyTexto == "windowpower"){

@@ -366,7 +366,7 @@ public class GUIMenuLogic : MonoBehaviour
 		{
 			lbRewardGeneralOnline.text = "5";
 			spRewardOnline.spriteName = "botellaazul";
-			lbRewardPoderOnline.text = "1200";
+			lbRewardPoderOnline.text = "1500";
 		}
 		else if((int)Singleton<Manager>.Instance.gpgm.PosicionEnRankingOnline <= Singleton<Manager>.Instance.gpgm.CalcularRangoJugadores(70) 
 			&& (int)Singleton<Manager>.Instance.gpgm.PosicionEnRankingOnline > Singleton<Manager>.Instance.gpgm.CalcularRangoJugadores(50))
@@ -399,9 +399,9 @@ public class GUIMenuLogic : MonoBehaviour
 	
 	public void InicializarObjetos()
 	{
-		// Destroy through NGUITools is not immediate, so the children are still there while the
-		// loop runs and the index stays valid.
-		for (int i = 0; i < this.grid.transform.childCount; i++)
+		// Destroy through NGUITools detaches each child at once, so the loop runs from the last
+		// index down and every index stays valid.
+		for (int i = this.grid.transform.childCount - 1; i >= 0; i--)
 		{
 			NGUITools.Destroy(this.grid.transform.GetChild(i).gameObject);
 		}
@@ -799,7 +799,7 @@ public class GUIMenuLogic : MonoBehaviour
 
 		Singleton<Manager>.Instance.InitializePartidosParaElTorneoActual();
 		List<Equipo> list = Singleton<Manager>.Instance.partidosDelActualTorneo;
-		spWhiteLine = new GameObject ();
+		NGUITools.Destroy(spWhiteLine);
 		// Even and odd positions use different prefabs so the map alternates its layout.
 		for (int i = 0; i != list.Count; i++)
 		{

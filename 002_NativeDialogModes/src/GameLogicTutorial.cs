@@ -48,7 +48,7 @@ public class NPCTutorial:NPCPartido
         E0Reposicionar ReposicionarS = new E0Reposicionar();
         
         this.fsm = new FSMPartido();
-        
+        this.fsm.AddState(ReposicionarS);
     }
     
     private class E0Reposicionar : FSMStatePartido

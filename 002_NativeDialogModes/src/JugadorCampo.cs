@@ -427,7 +427,7 @@ public class JugadorCampo : MonoBehaviour {
     public void MoverseEnRegion()
     {
         Vector2 posicionActual = transform.position;
-        Vector2 despl = Vector2.ClampMagnitude(posicionActual + desplazamiento, VELOCIDAD_MOVIMIENTO + bonusVelocidad);
+        Vector2 despl = Vector2.ClampMagnitude(desplazamiento, VELOCIDAD_MOVIMIENTO + bonusVelocidad);
         Vector2 aMoverse = posicionActual + despl;
 
         //Para el auxiliar 8, y el 11-> Rect = { x: centro.x – 0.045f, y: centro.y – 0.045f, width: 0.09f, height: 0.09f }

@@ -100,6 +100,7 @@ public class NPCPartido : MonoBehaviour
 
         E13OponenteRecibeEntrada e13 = new E13OponenteRecibeEntrada();
         e13.AddTransition(TransitionPartido.IrAE14CalcularEntrada, StateIDPartido.E14CalcularEntrada);
+        e13.AddTransition(TransitionPartido.IrAE1Corriendo, StateIDPartido.E1JugadorCorriendo);
 
         E14CalcularEntrada e14 = new E14CalcularEntrada();
         e14.AddTransition(TransitionPartido.IrAE1Corriendo, StateIDPartido.E1JugadorCorriendo);
@@ -536,11 +537,11 @@ public class NPCPartido : MonoBehaviour
 
 		public override void InitState()
 		{
-			// This value is unused; the interception call below always passes the player's skill.
+			// The interception is rolled with the skill of the side with the ball.
 			Habilidad habilidadUsada = GameLogic.Instance.idEquipoPosesion == 1 ? GameLogic.Instance.playerController.habilidadUsada : GameLogic.Instance.iaController.habilidadUsada;
 			GameLogic.Instance.aniManager.EncolarAnimacion(AnimationManager.AnimClip.InterceptarSueloIntencion, GameLogic.Instance.oponenteActual);
 			haInterceptado = GameLogic.Instance.InterceptaBalon(
-				GameLogic.Instance.jugadorPosesion, GameLogic.Instance.jugadorObjetivoPase, GameLogic.Instance.oponenteActual, GameLogic.Instance.playerController.habilidadUsada);
+				GameLogic.Instance.jugadorPosesion, GameLogic.Instance.jugadorObjetivoPase, GameLogic.Instance.oponenteActual, habilidadUsada);
 		}
 
 		public override IEnumerator Reason(NPCPartido npc)

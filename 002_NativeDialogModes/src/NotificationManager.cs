@@ -72,9 +72,8 @@ public class NotificationManager: Singleton<NotificationManager>
 			
 			if (pauseStatus)
 			{
-				// Only the minute field (0–59) of the stored time is passed, so a stored time of
-				// 10:45 gives 45 minutes.
-				ScheduleNotification(tiemporestante.Minute, Localization.Get("notificacionenergia"), 0);
+				// The stored time left is passed in minutes, so 00:10:45 gives 10.75 minutes.
+				ScheduleNotification((float)tiemporestante.TimeOfDay.TotalMinutes, Localization.Get("notificacionenergia"), 0);
 				saveAndroidNotifications();
 			}
 			else

@@ -67,11 +67,13 @@ public class NotificationManagerSH : Singleton<NotificationManagerSH>
 	
 	void OnApplicationPause (bool pauseStatus)
 	{
-		// Only with a saved tiemporestante does pausing set the flag. Resuming, or lacking the
-		// key, cancels all. A stored string that DateTime.Parse cannot read throws here.
+		// Only with a saved tiemporestante does pausing schedule the energy reminder, after the
+		// time left, and set the flag. Resuming, or lacking the key, cancels all. A stored string
+		// that DateTime.Parse cannot read throws here.
 		if (PlayerPrefs.HasKey ("tiemporestante")) {
 			DateTime timeCadena = DateTime.Parse (PlayerPrefs.GetString ("tiemporestante"));
 			if (pauseStatus) {
+				ScheduleNotification ((float)timeCadena.TimeOfDay.TotalMinutes, Localization.Get("notificacionenergia"), 0);
 				saveAndroidNotifications ();
 			} else {
 				numeroBadge = 1;

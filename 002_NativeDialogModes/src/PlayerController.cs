@@ -178,13 +178,14 @@ public class PlayerController
         string habilidad1Name = string.Empty;
         string habilidad2Name = string.Empty;
 
-        // Only skills with a non-null poder give a sprite name, filled in list order. With three
-        // or more, each later one overwrites habilidad2Name, so the last one wins.
-        foreach (var item in habilidadesDelTipo)
+        // The first two skills give the sprite names of the two buttons they are set on; a skill
+        // with a null poder leaves its button's name empty.
+        for (int i = 0; i < habilidadesDelTipo.Count && i < 2; i++)
         {
+            var item = habilidadesDelTipo[i];
             if (item.poder != null)
             {
-                if (habilidad1Name == string.Empty)
+                if (i == 0)
                 {
                     habilidad1Name = item.poder.ToString();
                 }

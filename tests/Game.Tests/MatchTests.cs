@@ -228,6 +228,79 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Wander_EachStepFollowsTheRolledDirection()
+		{
+			var run = Partido();
+			run.Do("click GUIGameButton.Sacar");
+			HastaCorrer(run);
+			JugadorCampo jugador = Jugador("1_9");
+			Vector3 centro = jugador.regionActual.center;
+			for (int i = 0; i < 20; i++)
+			{
+				jugador.transform.position = centro + new Vector3(0.1f, 0, 0);	// out of its square: a direction is rolled
+				jugador.MoverseEnRegion();
+				jugador.transform.position = centro;
+				jugador.MoverseEnRegion();
+				Vector3 paso = jugador.transform.position - centro;
+				Assert.True(Mathf.Abs(paso.x) < 1e-6f || Mathf.Abs(paso.y) < 1e-6f || Mathf.Abs(Mathf.Abs(paso.x) - Mathf.Abs(paso.y)) < 1e-6f, paso.ToString());
+			}
+		}
+
+		[Fact]
+		public void SpecialButtons_ShowTheSkillsTheyTrigger()
+		{
+			var run = Partido();
+			run.Do("click GUIGameButton.Sacar");
+			HastaCorrer(run);
+			Jugador datos = G.jugadorPosesion.datos;
+			(datos.idHabilidad1, datos.idHabilidad2, datos.idHabilidad3) = (1, 6, 1);	// three shooting skills
+			run.Do("click GUIGameButton.Esperar", "wait 1", "click GUIGameButton.Chutar");
+			Assert.Equal(("chute_fuego", "chute_lobo1"), (G.gui.spEspecial1.spriteName, G.gui.spEspecial2.spriteName));
+			Assert.Equal("chute_lobo1", G.gui.btEspecial2.GetComponent<BotonEspecial>().habilidad.poder);
+		}
+
+		[Fact]
+		public void Interception_OfACpuPass_RollsTheCpuSkill()
+		{
+			var run = Partido();
+			run.Do("click GUIGameButton.Sacar");
+			HastaCorrer(run);
+			JugadorCampo cpu = Jugador("2_6"), companero = Jugador("2_9"), defensa = Jugador("1_6");
+			foreach (JugadorCampo j in G.jugadoresEquipoJugador.Concat(G.jugadoresEquipoCPU).Where(j => j.datos.numerocampo > 1))
+				j.transform.position = new Vector3(0.6f, j.datos.idEquipo == 1 ? -0.4f : 0.4f, 0);	// all out of the way
+			cpu.transform.position = Vector3.zero;
+			defensa.transform.position = new Vector3(-0.12f, 0, 0);
+			companero.transform.position = new Vector3(-0.25f, 0, 0);
+			defensa.datos.valordefensa = 100000;	// intercepts a plain pass
+			Manager.Instance.habilidades[2].bonificacion = 2000000000;	// a pass no one intercepts
+			cpu.datos.idHabilidad1 = 2;
+			G.jugadorPosesion = cpu;
+			G.iaController.accion = PlayerController.TiposAccion.Pasar;
+			G.iaController.habilidadUsada = Manager.Instance.habilidades[2];
+			G.iaController.tieneAccionPensada = true;
+			for (int i = 0; i < 40 && G.jugadorPosesion == cpu; i++) run.Do("wait 0.5");
+			Assert.Equal(companero, G.jugadorPosesion);
+		}
+
+		[Fact]
+		public void Tackle_DefendersGoneBeforeTheChoice_TheCpuCarrierRunsOn()
+		{
+			var run = Partido();
+			run.Do("click GUIGameButton.Sacar");
+			HastaCorrer(run);
+			JugadorCampo cpu = Jugador("2_10"), defensa = Jugador("1_2");
+			defensa.transform.position = cpu.transform.position + new Vector3(0.02f, 0, 0);
+			G.jugadorPosesion = cpu;
+			cpu.listaJugadoresQueEntran.Add(defensa.transform);
+			G.isEntrada = true;
+			for (int i = 0; i < 60 && Estado() != StateIDPartido.E13OponenteRecibeEntrada; i++) run.Do("wait 0.05");
+			defensa.transform.position += new Vector3(1, 0, 0);
+			cpu.listaJugadoresQueEntran.Clear();	// before the state reasons
+			for (int i = 0; i < 20 && Estado() != StateIDPartido.E1JugadorCorriendo; i++) run.Do("wait 0.5");
+			Assert.Equal(StateIDPartido.E1JugadorCorriendo, Estado());
+		}
+
+		[Fact]
 		public void Tackle_ACpuCarrierWithNoTeamMateAhead_DribblesOnInsteadOfPassing()
 		{
 			var run = Partido();

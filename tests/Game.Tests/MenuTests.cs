@@ -93,6 +93,9 @@ namespace Game.Tests
 			Assert.Contains("[panelVentana] <Escudo012> | Rookies United | Easy", run.Screen);
 			run.Do("click MenuButton.HideVentana", "click 03");
 			Assert.Contains("[panelVentana] <Escudo023> | Iron Wolves | Medium | <botellaazul> | 2", run.Screen);
+			GUIMenuLogic menu = UnityEngine.Object.FindObjectOfType<GUIMenuLogic>();
+			menu.InicializarObjetos();	// rebuilt over the list it holds
+			Assert.Equal(Manager.Instance.torneos.Count, menu.grid.transform.childCount);
 		}
 
 		[Fact]
@@ -154,6 +157,11 @@ namespace Game.Tests
 			Assert.Equal(100, LocalSocialPlatform.Achievements("player1")[GPGSIds.achievement_new_range__legend]);
 			run.Do("click GUIHeaderButton.LogOutGooglePlay");
 			Assert.Contains("[PanelConnectGooglePlay]", run.Screen);
+			File.WriteAllLines(Path.Combine(LocalSocialPlatform.Folder, "leaderboard_" + GPGSIds.leaderboard_world_ranking__online + ".txt"),
+				Enumerable.Range(1, 9).Select(i => "rival" + i + "\t" + (i < 8 ? 100 : 1)).Append("player1\t50"));
+			run.Do("click MenuButton.ConnectGP", "click GUIMenuLogic.MostrarNotificacionOnline notificacion_nuevo_partido");
+			Assert.Contains("Position 8 of 10 | <botellaazul> | 5 | <poder> | 1500", run.Screen);
+			Assert.Contains("[panelNotificacionesOnline] A rival has challenged you to a new match! | First leg | <botellaazul> | 5 | 1500", run.Screen);
 		}
 
 		[Fact]
@@ -162,9 +170,12 @@ namespace Game.Tests
 			var run = new Run();
 			Facebook.FB.Store.SetScore("ana", 12);
 			run.Do("click FacebookManager.Login", "wait 3.5");
-			Assert.Contains("[PanelRanking(Clone)] 1 | ana | 12 | 20 | PluginsManager", run.Screen);
+			Assert.Matches(@"\[PanelRanking\(Clone\)\] 1 \| ana \| 12 \| 20(\n|$)", run.Screen);	// the player's row, with no score yet
 			run.Do("click FacebookManager.FBSubmitScore 30", "wait 3.5");
 			Assert.Contains("[PanelRanking(Clone)] 1 | player1 | 30 | 2 | ana | 12", run.Screen);
+			foreach (int i in Enumerable.Range(1, 20)) Facebook.FB.Store.SetScore("amigo" + i, 100 + i);
+			run.Do("click FacebookManager.FBQueryScores", "wait 3.5");
+			Assert.Matches(@"\| 20 \| amigo1 \| 101 \| 20 \| player1 \| 30(\n|$)", run.Screen);	// out of the top 20
 		}
 
 		[Fact]
@@ -172,7 +183,11 @@ namespace Game.Tests
 		{
 			Assert.Equal("quit", new Run().Session.Run("quit"));
 			Assert.Equal(6, Notificaciones.List().Count(e => e.Status == Notificaciones.Scheduled));
-			new Run(data: Data);
+			var run = new Run(data: Data);
+			Assert.All(Notificaciones.List(), e => Assert.Equal(Notificaciones.Cancelled, e.Status));
+			run.Do("click MenuButton.ShowTorneos", "click MenuButton.ShowMapa", "click MenuButton.ShowVentana", "click MenuButton.GoToMatch", "pause");
+			Assert.Equal(600, Notificaciones.List().Single(e => e.Status == Notificaciones.Scheduled && e.Message == "Your players have recovered their energy!").DelaySeconds);
+			run.Do("resume");
 			Assert.All(Notificaciones.List(), e => Assert.Equal(Notificaciones.Cancelled, e.Status));
 		}
 	}
