@@ -101,9 +101,7 @@ namespace Game.Tests
 		[Fact]
 		public void Pause_StopsTheClock_AbandonSavesEnergyAndGoesToTheMenu()
 		{
-			var run = Partido();
-			run.Do("click GUIGameButton.Sacar");
-			HastaCorrer(run);
+			var run = EnJuego();
 			run.Do("click GUIGameButton.ShowPausa");
 			int minuto = G.tiempoPartido, energia = G.jugadorPosesion.datos.valorenergiaactual;
 			run.Do("wait 5");
@@ -128,6 +126,24 @@ namespace Game.Tests
 		{
 			for (int i = 0; i < 100 && Estado() != StateIDPartido.E1JugadorCorriendo; i++) run.Do("wait 0.2");
 			Assert.Equal(StateIDPartido.E1JugadorCorriendo, Estado());
+		}
+
+		/// <summary>A match kicked off, with the carrier running.</summary>
+		static Run EnJuego()
+		{
+			var run = Partido();
+			run.Do("click GUIGameButton.Sacar");
+			HastaCorrer(run);
+			return run;
+		}
+
+		/// <summary>The defender closes on the CPU carrier and challenges it.</summary>
+		static void Entrada(JugadorCampo cpu, JugadorCampo defensa)
+		{
+			defensa.transform.position = cpu.transform.position + new Vector3(0.02f, 0, 0);
+			G.jugadorPosesion = cpu;
+			cpu.listaJugadoresQueEntran.Add(defensa.transform);
+			G.isEntrada = true;
 		}
 
 		[Fact]
@@ -230,9 +246,7 @@ namespace Game.Tests
 		[Fact]
 		public void Wander_EachStepFollowsTheRolledDirection()
 		{
-			var run = Partido();
-			run.Do("click GUIGameButton.Sacar");
-			HastaCorrer(run);
+			var run = EnJuego();
 			JugadorCampo jugador = Jugador("1_9");
 			Vector3 centro = jugador.regionActual.center;
 			for (int i = 0; i < 20; i++)
@@ -249,9 +263,7 @@ namespace Game.Tests
 		[Fact]
 		public void SpecialButtons_ShowTheSkillsTheyTrigger()
 		{
-			var run = Partido();
-			run.Do("click GUIGameButton.Sacar");
-			HastaCorrer(run);
+			var run = EnJuego();
 			Jugador datos = G.jugadorPosesion.datos;
 			(datos.idHabilidad1, datos.idHabilidad2, datos.idHabilidad3) = (1, 6, 1);	// three shooting skills
 			run.Do("click GUIGameButton.Esperar", "wait 1", "click GUIGameButton.Chutar");
@@ -262,9 +274,7 @@ namespace Game.Tests
 		[Fact]
 		public void Interception_OfACpuPass_RollsTheCpuSkill()
 		{
-			var run = Partido();
-			run.Do("click GUIGameButton.Sacar");
-			HastaCorrer(run);
+			var run = EnJuego();
 			JugadorCampo cpu = Jugador("2_6"), companero = Jugador("2_9"), defensa = Jugador("1_6");
 			foreach (JugadorCampo j in G.jugadoresEquipoJugador.Concat(G.jugadoresEquipoCPU).Where(j => j.datos.numerocampo > 1))
 				j.transform.position = new Vector3(0.6f, j.datos.idEquipo == 1 ? -0.4f : 0.4f, 0);	// all out of the way
@@ -285,14 +295,9 @@ namespace Game.Tests
 		[Fact]
 		public void Tackle_DefendersGoneBeforeTheChoice_TheCpuCarrierRunsOn()
 		{
-			var run = Partido();
-			run.Do("click GUIGameButton.Sacar");
-			HastaCorrer(run);
+			var run = EnJuego();
 			JugadorCampo cpu = Jugador("2_10"), defensa = Jugador("1_2");
-			defensa.transform.position = cpu.transform.position + new Vector3(0.02f, 0, 0);
-			G.jugadorPosesion = cpu;
-			cpu.listaJugadoresQueEntran.Add(defensa.transform);
-			G.isEntrada = true;
+			Entrada(cpu, defensa);
 			for (int i = 0; i < 60 && Estado() != StateIDPartido.E13OponenteRecibeEntrada; i++) run.Do("wait 0.05");
 			defensa.transform.position += new Vector3(1, 0, 0);
 			cpu.listaJugadoresQueEntran.Clear();	// before the state reasons
@@ -303,17 +308,12 @@ namespace Game.Tests
 		[Fact]
 		public void Tackle_ACpuCarrierWithNoTeamMateAhead_DribblesOnInsteadOfPassing()
 		{
-			var run = Partido();
-			run.Do("click GUIGameButton.Sacar");
-			HastaCorrer(run);
+			var run = EnJuego();
 			JugadorCampo cpu = Jugador("2_10"), defensa = Jugador("1_2");
 			foreach (JugadorCampo j in G.jugadoresEquipoCPU.Where(j => j != cpu && j.datos.numerocampo > 1)) j.transform.position += new Vector3(2, 0, 0);
 			foreach (JugadorCampo j in G.jugadoresEquipoJugador) j.datos.valordefensa = 0;	// every hold loses
 			cpu.datos.valordisparo = cpu.datos.valorregate = 0;	// the CPU chooses to pass
-			defensa.transform.position = cpu.transform.position + new Vector3(0.02f, 0, 0);
-			G.jugadorPosesion = cpu;
-			cpu.listaJugadoresQueEntran.Add(defensa.transform);
-			G.isEntrada = true;
+			Entrada(cpu, defensa);
 			for (int i = 0; i < 20 && Estado() != StateIDPartido.E1JugadorCorriendo || i < 2; i++)
 				run.Do(G.gui.pnAcciones.gameObject.activeInHierarchy ? "click GUIGameButton.Aguantar" : "wait 0.5");
 			Assert.Equal(StateIDPartido.E1JugadorCorriendo, Estado());
