@@ -183,10 +183,10 @@ public class GUIIngameLogic : MonoBehaviour
 	{
 		// The animation prefab is placed as a sibling of this GUI and registered with GameLogic,
 		// so it must exist before any animation is requested.
-		GameObject gameObject = Instantiate<GameObject>(prefabAnimaciones);
-		gameObject.transform.parent = transform.parent;
-		gameObject.transform.localScale = Vector3.one;
-		SingletonGameLogic<GameLogic>.Instance.aniManager = gameObject.GetComponent<AnimationManager>();
+		GameObject animaciones = Instantiate<GameObject>(prefabAnimaciones);
+		animaciones.transform.parent = transform.parent;
+		animaciones.transform.localScale = Vector3.one;
+		SingletonGameLogic<GameLogic>.Instance.aniManager = animaciones.GetComponent<AnimationManager>();
 
 
 		if(Manager.Instance.esOnline)
@@ -227,7 +227,7 @@ public class GUIIngameLogic : MonoBehaviour
 		{
 			return;
 		}
-		if ((bool)SingletonGameLogic<GameLogic>.Instance.jugadorObjetivoPase)
+		if (SingletonGameLogic<GameLogic>.Instance.jugadorObjetivoPase)
 		{
 			PonerSpriteJugadorPlayer(SingletonGameLogic<GameLogic>.Instance.jugadorObjetivoPase.GetComponent<UISprite>());
 		}
@@ -250,19 +250,19 @@ public class GUIIngameLogic : MonoBehaviour
 	/// </summary>
 	public void Atras()
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag("equipousuario");
-		for (int i = 0; i < array.Length; i++)
+		GameObject[] marcadoresUsuario = GameObject.FindGameObjectsWithTag("equipousuario");
+		for (int i = 0; i < marcadoresUsuario.Length; i++)
 		{
-			array[i].GetComponent<TweenScale>().ResetToBeginning();
-			array[i].GetComponent<TweenScale>().enabled = false;
-			array[i].transform.localScale = Vector3.one;
+			marcadoresUsuario[i].GetComponent<TweenScale>().ResetToBeginning();
+			marcadoresUsuario[i].GetComponent<TweenScale>().enabled = false;
+			marcadoresUsuario[i].transform.localScale = Vector3.one;
 		}
-		GameObject[] array2 = GameObject.FindGameObjectsWithTag("equiporival");
-		for (int j = 0; j < array2.Length; j++)
+		GameObject[] marcadoresRival = GameObject.FindGameObjectsWithTag("equiporival");
+		for (int j = 0; j < marcadoresRival.Length; j++)
 		{
-			array2[j].GetComponent<UISprite>().color = new Color(1f, 1f, 1f, 1f);
+			marcadoresRival[j].GetComponent<UISprite>().color = new Color(1f, 1f, 1f, 1f);
 		}
-		if ((bool)SingletonGameLogic<GameLogic>.Instance.jugadorObjetivoPase)
+		if (SingletonGameLogic<GameLogic>.Instance.jugadorObjetivoPase)
 		{
 			PonerSpriteJugadorPlayer(SingletonGameLogic<GameLogic>.Instance.jugadorObjetivoPase.GetComponent<UISprite>());
 			SingletonGameLogic<GameLogic>.Instance.jugadorObjetivoPase = null;
@@ -320,12 +320,12 @@ public class GUIIngameLogic : MonoBehaviour
 	{
 		SingletonGameLogic<GameLogic>.Instance.ActualizarEnergiaFinPartido();
 		
-		int notificado = Manager.Instance.CalcularJugadoresEquipoUsuario();
+		int jugadoresUsuario = Manager.Instance.CalcularJugadoresEquipoUsuario();
 
 		// When the user already has at least 15 players, a gift player opens the fichaje panel so
 		// one can be chosen, and the match is not closed here; the reward call gets 16 as its
 		// count argument.
-		if(_regaloJugador && notificado >= 15)
+		if(_regaloJugador && jugadoresUsuario >= 15)
 		{
 			NGUITools.SetActive(pnFichaje.gameObject, true);
 			NGUITools.SetActive(pnFinPartido.gameObject, false);
@@ -336,7 +336,7 @@ public class GUIIngameLogic : MonoBehaviour
 			// With fewer than 15 players, the gift player is added directly and the count argument
 			// passed is the current count plus one.
 			if(_regaloJugador)
-				Manager.Instance.ActualizarJugadorRecompensa(int.Parse(_premio), false, notificado + 1);
+				Manager.Instance.ActualizarJugadorRecompensa(int.Parse(_premio), false, jugadoresUsuario + 1);
 
 			Time.timeScale = 1f;
 			NGUITools.SetActive(pnHUD.gameObject, false);
@@ -355,9 +355,9 @@ public class GUIIngameLogic : MonoBehaviour
 	{
 		SingletonGameLogic<GameLogic>.Instance.ActualizarEnergiaFinPartido();
 		
-		int notificado = Manager.Instance.CalcularJugadoresEquipoUsuario();
+		int jugadoresUsuario = Manager.Instance.CalcularJugadoresEquipoUsuario();
 
-		if(_regaloJugador && notificado >= 15)
+		if(_regaloJugador && jugadoresUsuario >= 15)
 		{
 			NGUITools.SetActive(pnFichaje.gameObject, true);
 			NGUITools.SetActive(pnFinPartido.gameObject, false);
@@ -366,7 +366,7 @@ public class GUIIngameLogic : MonoBehaviour
 		else
 		{
 			if(_regaloJugador)
-				Manager.Instance.ActualizarJugadorRecompensa(int.Parse(_premio), false, notificado + 1);
+				Manager.Instance.ActualizarJugadorRecompensa(int.Parse(_premio), false, jugadoresUsuario + 1);
 
 			Time.timeScale = 1f;
 			NGUITools.SetActive(pnHUD.gameObject, false);
@@ -485,8 +485,8 @@ public class GUIIngameLogic : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the interstitial after a one-second real-time delay, using the binding directly rather
-	/// than AdsLibManager.
+	/// Shows the interstitial after a one-second delay in scaled time, using the binding directly
+	/// rather than AdsLibManager.
 	/// </summary>
 	IEnumerator DelayFinalPartidoPublicidad()
 	{
@@ -524,7 +524,7 @@ public class GUIIngameLogic : MonoBehaviour
 		}
 		// Turned off only on the pass panel, so taps there reach player markers instead of the
 		// pitch itself.
-		campo.GetComponent<Collider>().enabled = ((!(campoTransform == campoPasar)) ? true : false);
+		campo.GetComponent<Collider>().enabled = campoTransform != campoPasar;
 		if (campoTransform == campoAcciones || (campoTransform == campoPasar && SingletonGameLogic<GameLogic>.Instance.playerController.tipoAccion != PlayerController.TiposAccion.Pasar))
 		{
 			ShowCampo(false);
@@ -537,7 +537,7 @@ public class GUIIngameLogic : MonoBehaviour
 			// repositioned after a scale-down and not after a grow.
 			if (campo.transform.localScale.x > campoTransform.localScale.x)
 			{
-				iTween.ScaleTo(campo.gameObject, iTween.Hash("scale", campoTransform.localScale, "time", 0.3f, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "CampoMinimizado", "oncompletetarget", base.gameObject));
+				iTween.ScaleTo(campo.gameObject, iTween.Hash("scale", campoTransform.localScale, "time", 0.3f, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "CampoMinimizado", "oncompletetarget", gameObject));
 			}
 			else
 			{
@@ -572,7 +572,7 @@ public class GUIIngameLogic : MonoBehaviour
 	{
 		if (SingletonGameLogic<GameLogic>.Instance.playerController.tipoAccion == PlayerController.TiposAccion.Pasar)
 		{
-			if ((bool)SingletonGameLogic<GameLogic>.Instance.jugadorObjetivoPase && SingletonGameLogic<GameLogic>.Instance.jugadorObjetivoPase != SingletonGameLogic<GameLogic>.Instance.jugadorPosesion)
+			if (SingletonGameLogic<GameLogic>.Instance.jugadorObjetivoPase && SingletonGameLogic<GameLogic>.Instance.jugadorObjetivoPase != SingletonGameLogic<GameLogic>.Instance.jugadorPosesion)
 			{
 				ShowBotonesPasar();
 			}
@@ -597,7 +597,7 @@ public class GUIIngameLogic : MonoBehaviour
 
 	public void RefreshDatosTarjetaJugador(JugadorCampo jugador)
 	{
-		if ((bool)jugador)
+		if (jugador)
 		{
 			SingletonGameLogic<GameLogic>.Instance.jugadorTarjeta = jugador;
 			lbNombreJugador.text = jugador.datos.nombre;
@@ -635,7 +635,7 @@ public class GUIIngameLogic : MonoBehaviour
 	public void VoltearCarta()
 	{
 		iTween.ScaleTo(cartaJugador.gameObject, iTween.Hash("scale", 1.3f * Vector3.one, "time", 0.3f, "easetype", iTween.EaseType.easeInOutSine));
-		iTween.RotateTo(cartaJugador.gameObject, iTween.Hash("y", -90f, "time", 0.3f, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "VoltearCarta2", "oncompletetarget", base.gameObject));
+		iTween.RotateTo(cartaJugador.gameObject, iTween.Hash("y", -90f, "time", 0.3f, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "VoltearCarta2", "oncompletetarget", gameObject));
 	}
 
 	public void VoltearCarta2()
@@ -643,9 +643,9 @@ public class GUIIngameLogic : MonoBehaviour
 		// Jumps to +90 degrees so that the turn back to 0 finishes the flip from the other side
 		// instead of reversing it.
 		cartaJugador.rotation = Quaternion.Euler(0f, 90f, 0f);
-		bool activeSelf = jugadorDatos.gameObject.activeSelf;
-		NGUITools.SetActive(jugadorDatos.gameObject, !activeSelf);
-		NGUITools.SetActive(jugadorStats.gameObject, activeSelf);
+		bool datosVisibles = jugadorDatos.gameObject.activeSelf;
+		NGUITools.SetActive(jugadorDatos.gameObject, !datosVisibles);
+		NGUITools.SetActive(jugadorStats.gameObject, datosVisibles);
 		// While latieneportero is true the back button stays hidden whichever face is shown.
 		if(SingletonGameLogic<GameLogic>.Instance.latieneportero == true)
 		{
@@ -653,7 +653,7 @@ public class GUIIngameLogic : MonoBehaviour
 		}
 		else
 		{
-			NGUITools.SetActive(btAtras.gameObject, !activeSelf);
+			NGUITools.SetActive(btAtras.gameObject, !datosVisibles);
 		}
 		
 		iTween.ScaleTo(cartaJugador.gameObject, iTween.Hash("scale", Vector3.one, "time", 0.3f, "easetype", iTween.EaseType.easeInOutSine));
@@ -682,8 +682,7 @@ public class GUIIngameLogic : MonoBehaviour
 
 	/// <summary>
 	/// The goalkeeper modes use the two goalkeeper buttons; every other mode uses the three
-	/// field-player buttons. The energy text is shown as a literal string matching the cost
-	/// constants.
+	/// field-player buttons. The energy texts are the cost constants.
 	/// </summary>
 	private void ConfigurarPanelAcciones(ModoPanelAcciones modo)
 	{
@@ -711,15 +710,15 @@ public class GUIIngameLogic : MonoBehaviour
 		{
 			btDespejar.function = GUIGameButton.GameButtonFunction.Despejar;
 			lbDespejar.key = "Despejar";
-			spDespejar.spriteName = "Icono018_Despejar";
-			energyDespejar.text = "-5";
+			spDespejar.spriteName = SPRITE_ICONO_DESPEJAR;
+			energyDespejar.text = COSTE_ENERGIA_NORMAL;
 		}
 		else
 		{
 			btDespejar.function = GUIGameButton.GameButtonFunction.Sacar;
 			lbDespejar.key = "Sacar";
-			spDespejar.spriteName = "Icono001_Pasar";
-			energyDespejar.text = "-5";
+			spDespejar.spriteName = SPRITE_ICONO_SACAR;
+			energyDespejar.text = COSTE_ENERGIA_NORMAL;
 		}
 	}
 
@@ -754,15 +753,15 @@ public class GUIIngameLogic : MonoBehaviour
 		{
 			lbRegatearContinuar.key = "Dribble";
 			btRegatearContinuar.function = GUIGameButton.GameButtonFunction.Regatear;
-			spRegatearContinuar.spriteName = "Icono006_Driblar";
-			energyRegatear.text = "-5";
+			spRegatearContinuar.spriteName = SPRITE_ICONO_REGATEAR;
+			energyRegatear.text = COSTE_ENERGIA_NORMAL;
 		}
 		else if (modo == ModoPanelAcciones.ElegirAccion)
 		{
 			lbRegatearContinuar.key = "Continue";
 			btRegatearContinuar.function = GUIGameButton.GameButtonFunction.Continuar;
-			spRegatearContinuar.spriteName = "Icono030_Continuar";
-			energyRegatear.text = "0";
+			spRegatearContinuar.spriteName = SPRITE_ICONO_CONTINUAR;
+			energyRegatear.text = COSTE_ENERGIA_NULO;
 		}
 	}
 
@@ -776,15 +775,15 @@ public class GUIIngameLogic : MonoBehaviour
 		{
 			lbPasarAguantar.key = "Pass";
 			btPasarAguantar.function = GUIGameButton.GameButtonFunction.Pasar;
-			spPasarAguantar.spriteName = "Icono001_Pasar";
-			energyPasar.text = "-5";
+			spPasarAguantar.spriteName = SPRITE_ICONO_PASAR;
+			energyPasar.text = COSTE_ENERGIA_NORMAL;
 		}
 		else if (modo == ModoPanelAcciones.EntradaDefensa)
 		{
 			lbPasarAguantar.key = "AguantarPos";
 			btPasarAguantar.function = GUIGameButton.GameButtonFunction.Aguantar;
-			spPasarAguantar.spriteName = "Icono005_Marcar";
-			energyPasar.text = "0";
+			spPasarAguantar.spriteName = SPRITE_ICONO_AGUANTAR;
+			energyPasar.text = COSTE_ENERGIA_NULO;
 		}
 	}
 
@@ -794,15 +793,15 @@ public class GUIIngameLogic : MonoBehaviour
 		{
 			lbChutarEntrar.key = "Shoot";
 			btChutarEntrar.function = GUIGameButton.GameButtonFunction.Chutar;
-			spChutarEntrar.spriteName = "Icono014_Chutar";
-			energyChutar.text = "-10";
+			spChutarEntrar.spriteName = SPRITE_ICONO_CHUTAR;
+			energyChutar.text = COSTE_ENERGIA_ALTO;
 		}
 		else if (modo == ModoPanelAcciones.EntradaDefensa)
 		{
 			lbChutarEntrar.key = "Entrada";
 			btChutarEntrar.function = GUIGameButton.GameButtonFunction.Entrar;
-			spChutarEntrar.spriteName = "Icono010_Entrada";
-			energyChutar.text = "-5";
+			spChutarEntrar.spriteName = SPRITE_ICONO_ENTRAR;
+			energyChutar.text = COSTE_ENERGIA_NORMAL;
 		}
 	}
 
@@ -813,19 +812,19 @@ public class GUIIngameLogic : MonoBehaviour
 	/// </summary>
 	public void ShowCampo(bool show)
 	{
-		UISprite component = campo.GetComponent<UISprite>();
-		component.enabled = show;
-		UISprite[] componentsInChildren = campo.GetComponentsInChildren<UISprite>();
-		foreach (UISprite uISprite in componentsInChildren)
+		UISprite spriteCampo = campo.GetComponent<UISprite>();
+		spriteCampo.enabled = show;
+		UISprite[] spritesCampo = campo.GetComponentsInChildren<UISprite>();
+		foreach (UISprite sprite in spritesCampo)
 		{
-			uISprite.enabled = show;
-			uISprite.depth = ((!show) ? 5 : 20);
+			sprite.enabled = show;
+			sprite.depth = show ? 20 : 5;
 		}
 		if (!show)
 		{
 			iTween.Stop(campo.gameObject);
-			component.transform.localPosition = campoOculto;
-			component.transform.localScale = Vector3.one;
+			spriteCampo.transform.localPosition = campoOculto;
+			spriteCampo.transform.localScale = Vector3.one;
 		}
 	}
 
@@ -842,7 +841,7 @@ public class GUIIngameLogic : MonoBehaviour
 		int poder = Manager.Instance.equipoActual.poder;
 		if (SingletonGameLogic<GameLogic>.Instance.golesJugador > SingletonGameLogic<GameLogic>.Instance.golesCPU)
 		{
-			Manager.Instance.esEmpateDerrota = (ObscuredBool)false;
+			Manager.Instance.esEmpateDerrota = false;
 			switch (_premio)
 			{
 			case "botellaazul":
@@ -877,70 +876,70 @@ public class GUIIngameLogic : MonoBehaviour
 			Manager.Instance.ActualizarPlayerPrefPoder(Manager.Instance.objetoplayer.poder);
 			if (!_esNulo)
 			{
-				Transform transform = pnFinPartido.transform.Find("objRewards");
-				NGUITools.SetActive(transform.gameObject, true);
+				Transform recompensas = pnFinPartido.transform.Find("objRewards");
+				NGUITools.SetActive(recompensas.gameObject, true);
 				if (_regaloJugador)
 				{
-					foreach (Jugador jugadore in Manager.Instance.jugadores)
+					foreach (Jugador jugador in Manager.Instance.jugadores)
 					{
 						// _premio is parsed again on every pass of the loop; a prize string that
 						// is not a number and not one of the known names throws FormatException
 						// here.
-						if (jugadore.idjugador == int.Parse(_premio))
+						if (jugador.idjugador == int.Parse(_premio))
 						{
-							transform.Find("spRecompensaCara").GetComponent<UISprite>().spriteName = jugadore.valorfoto + "_fron";
-							transform.Find("spRecompensaCara").GetComponent<UISprite>().enabled = true;
-							transform.Find("spRecompensa").GetComponent<UISprite>().enabled = false;
-							transform.Find("lbRecompensa").GetComponent<UILabel>().enabled = false;
+							recompensas.Find("spRecompensaCara").GetComponent<UISprite>().spriteName = jugador.valorfoto + "_fron";
+							recompensas.Find("spRecompensaCara").GetComponent<UISprite>().enabled = true;
+							recompensas.Find("spRecompensa").GetComponent<UISprite>().enabled = false;
+							recompensas.Find("lbRecompensa").GetComponent<UILabel>().enabled = false;
 							break;
 						}
 					}
 				}
 				else
 				{
-					transform.Find("spRecompensa").GetComponent<UISprite>().spriteName = _premio;
-					transform.Find("spRecompensa").GetComponent<UISprite>().MakePixelPerfect();
-					transform.Find("lbRecompensa").GetComponent<UILabel>().text = cantidadPremio.ToString();
-					transform.Find("spRecompensaCara").GetComponent<UISprite>().enabled = false;
+					recompensas.Find("spRecompensa").GetComponent<UISprite>().spriteName = _premio;
+					recompensas.Find("spRecompensa").GetComponent<UISprite>().MakePixelPerfect();
+					recompensas.Find("lbRecompensa").GetComponent<UILabel>().text = cantidadPremio.ToString();
+					recompensas.Find("spRecompensaCara").GetComponent<UISprite>().enabled = false;
 				}
-				transform.Find("lbPoder").GetComponent<UILabel>().text = poder.ToString();
+				recompensas.Find("lbPoder").GetComponent<UILabel>().text = poder.ToString();
 			}
 			else
 			{
-				Transform transform2 = pnFinPartido.transform.Find("objRewardsLost");
-				NGUITools.SetActive(transform2.gameObject, true);
-				transform2.Find("lbPoderLost").GetComponent<UILabel>().text = poder.ToString();
-				Transform transform3 = pnFinPartido.transform.Find("objRewards");
-				NGUITools.SetActive(transform3.gameObject, false);
+				Transform recompensasPerdida = pnFinPartido.transform.Find("objRewardsLost");
+				NGUITools.SetActive(recompensasPerdida.gameObject, true);
+				recompensasPerdida.Find("lbPoderLost").GetComponent<UILabel>().text = poder.ToString();
+				Transform recompensasGanadas = pnFinPartido.transform.Find("objRewards");
+				NGUITools.SetActive(recompensasGanadas.gameObject, false);
 			}
 			pnFinPartido.transform.Find("lbFinPartido").GetComponent<UILocalize>().key = "PartidoWin";
 			pnFinPartido.transform.Find("lbFinPartido").GetComponent<UILabel>().effectColor = new Color(0f, 0.4f, 0.05f, 1f);
 		}
 		else
 		{
-			Transform transform4 = pnFinPartido.transform.Find("objRewardsLost");
-			NGUITools.SetActive(transform4.gameObject, true);
-			transform4 = pnFinPartido.transform.Find("objRewards");
-			NGUITools.SetActive(transform4.gameObject, false);
+			Transform panelRecompensas = pnFinPartido.transform.Find("objRewardsLost");
+			NGUITools.SetActive(panelRecompensas.gameObject, true);
+			panelRecompensas = pnFinPartido.transform.Find("objRewards");
+			NGUITools.SetActive(panelRecompensas.gameObject, false);
 			// A draw or loss grants half the team power, rounded toward zero by integer division,
 			// so poder 25 gives 12.
-			int num = poder / 2;
+			int mitadPoder = poder / 2;
 			// Looked up across the whole scene rather than under pnFinPartido, unlike the win
 			// branch; this finds whichever active object has this name.
-			GameObject.Find("lbPoderLost").GetComponent<UILabel>().text = num.ToString();
+			GameObject.Find("lbPoderLost").GetComponent<UILabel>().text = mitadPoder.ToString();
 			if (SingletonGameLogic<GameLogic>.Instance.golesJugador == SingletonGameLogic<GameLogic>.Instance.golesCPU)
 			{
-				Manager.Instance.esEmpateDerrota = (ObscuredBool)true;
+				Manager.Instance.esEmpateDerrota = true;
 				pnFinPartido.transform.Find("lbFinPartido").GetComponent<UILocalize>().key = "PartidoEmpate";
 				pnFinPartido.transform.Find("lbFinPartido").GetComponent<UILabel>().effectColor = new Color(0.5f, 0f, 0f, 1f);
 			}
 			else
 			{
-				Manager.Instance.esEmpateDerrota = (ObscuredBool)true;
+				Manager.Instance.esEmpateDerrota = true;
 				pnFinPartido.transform.Find("lbFinPartido").GetComponent<UILocalize>().key = "PartidoLost";
 				pnFinPartido.transform.Find("lbFinPartido").GetComponent<UILabel>().effectColor = new Color(0.5f, 0f, 0f, 1f);
 			}
-			Manager.Instance.objetoplayer.poder += num;
+			Manager.Instance.objetoplayer.poder += mitadPoder;
 			Manager.Instance.ActualizarPlayerPrefPoder(Manager.Instance.objetoplayer.poder);
 		}
 	}
@@ -963,7 +962,7 @@ public class GUIIngameLogic : MonoBehaviour
 
 		if (SingletonGameLogic<GameLogic>.Instance.golesJugador > SingletonGameLogic<GameLogic>.Instance.golesCPU)
 		{
-			Manager.Instance.esEmpateDerrota = (ObscuredBool)false;
+			Manager.Instance.esEmpateDerrota = false;
 			switch (_premio)
 			{
 			case "botellaazul":
@@ -995,62 +994,62 @@ public class GUIIngameLogic : MonoBehaviour
 			Manager.Instance.ActualizarPartidoGanado();
 			if (!_esNulo)
 			{
-				Transform transform = pnFinPartido.transform.Find("objRewards");
-				NGUITools.SetActive(transform.gameObject, true);
+				Transform recompensas = pnFinPartido.transform.Find("objRewards");
+				NGUITools.SetActive(recompensas.gameObject, true);
 				if (_regaloJugador)
 				{
-					foreach (Jugador jugadore in Manager.Instance.jugadores)
+					foreach (Jugador jugador in Manager.Instance.jugadores)
 					{
-						if (jugadore.idjugador == int.Parse(_premio))
+						if (jugador.idjugador == int.Parse(_premio))
 						{
-							transform.Find("spRecompensaCara").GetComponent<UISprite>().spriteName = jugadore.valorfoto + "_fron";
-							transform.Find("spRecompensaCara").GetComponent<UISprite>().enabled = true;
-							transform.Find("spRecompensa").GetComponent<UISprite>().enabled = false;
-							transform.Find("lbRecompensa").GetComponent<UILabel>().enabled = false;
+							recompensas.Find("spRecompensaCara").GetComponent<UISprite>().spriteName = jugador.valorfoto + "_fron";
+							recompensas.Find("spRecompensaCara").GetComponent<UISprite>().enabled = true;
+							recompensas.Find("spRecompensa").GetComponent<UISprite>().enabled = false;
+							recompensas.Find("lbRecompensa").GetComponent<UILabel>().enabled = false;
 							break;
 						}
 					}
 				}
 				else
 				{
-					transform.Find("spRecompensa").GetComponent<UISprite>().spriteName = _premio;
-					transform.Find("lbRecompensa").GetComponent<UILabel>().text = cantidadPremio.ToString();
-					transform.Find("spRecompensaCara").GetComponent<UISprite>().enabled = false;
+					recompensas.Find("spRecompensa").GetComponent<UISprite>().spriteName = _premio;
+					recompensas.Find("lbRecompensa").GetComponent<UILabel>().text = cantidadPremio.ToString();
+					recompensas.Find("spRecompensaCara").GetComponent<UISprite>().enabled = false;
 				}
-				transform.Find("lbPoder").GetComponent<UILabel>().text = poder.ToString();
+				recompensas.Find("lbPoder").GetComponent<UILabel>().text = poder.ToString();
 			}
 			else
 			{
-				Transform transform2 = pnFinPartido.transform.Find("objRewardsLost");
-				NGUITools.SetActive(transform2.gameObject, true);
-				transform2.Find("lbPoderLost").GetComponent<UILabel>().text = poder.ToString();
-				Transform transform3 = pnFinPartido.transform.Find("objRewards");
-				NGUITools.SetActive(transform3.gameObject, false);
+				Transform recompensasPerdida = pnFinPartido.transform.Find("objRewardsLost");
+				NGUITools.SetActive(recompensasPerdida.gameObject, true);
+				recompensasPerdida.Find("lbPoderLost").GetComponent<UILabel>().text = poder.ToString();
+				Transform recompensasGanadas = pnFinPartido.transform.Find("objRewards");
+				NGUITools.SetActive(recompensasGanadas.gameObject, false);
 			}
 			pnFinPartido.transform.Find("lbFinPartido").GetComponent<UILocalize>().key = "PartidoWin";
 			pnFinPartido.transform.Find("lbFinPartido").GetComponent<UILabel>().effectColor = new Color(0f, 0.4f, 0.05f, 1f);
 		}
 		else
 		{
-			Transform transform4 = pnFinPartido.transform.Find("objRewardsLost");
-			NGUITools.SetActive(transform4.gameObject, true);
-			transform4 = pnFinPartido.transform.Find("objRewards");
-			NGUITools.SetActive(transform4.gameObject, false);
-			int num = poder / 2;
-			GameObject.Find("lbPoderLost").GetComponent<UILabel>().text = num.ToString();
+			Transform panelRecompensas = pnFinPartido.transform.Find("objRewardsLost");
+			NGUITools.SetActive(panelRecompensas.gameObject, true);
+			panelRecompensas = pnFinPartido.transform.Find("objRewards");
+			NGUITools.SetActive(panelRecompensas.gameObject, false);
+			int mitadPoder = poder / 2;
+			GameObject.Find("lbPoderLost").GetComponent<UILabel>().text = mitadPoder.ToString();
 			if (SingletonGameLogic<GameLogic>.Instance.golesJugador == SingletonGameLogic<GameLogic>.Instance.golesCPU)
 			{
-				Manager.Instance.esEmpateDerrota = (ObscuredBool)true;
+				Manager.Instance.esEmpateDerrota = true;
 				pnFinPartido.transform.Find("lbFinPartido").GetComponent<UILocalize>().key = "PartidoEmpate";
 				pnFinPartido.transform.Find("lbFinPartido").GetComponent<UILabel>().effectColor = new Color(0.5f, 0f, 0f, 1f);
 			}
 			else
 			{
-				Manager.Instance.esEmpateDerrota = (ObscuredBool)true;
+				Manager.Instance.esEmpateDerrota = true;
 				pnFinPartido.transform.Find("lbFinPartido").GetComponent<UILocalize>().key = "PartidoLost";
 				pnFinPartido.transform.Find("lbFinPartido").GetComponent<UILabel>().effectColor = new Color(0.5f, 0f, 0f, 1f);
 			}
-			Manager.Instance.objetoplayer.poder += num;
+			Manager.Instance.objetoplayer.poder += mitadPoder;
 			Manager.Instance.ActualizarPlayerPrefPoder(Manager.Instance.objetoplayer.poder);
 		}
 	}
