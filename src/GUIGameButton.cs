@@ -52,14 +52,14 @@ public class GUIGameButton : MonoBehaviour
 		{
 		case GameButtonFunction.Sacar:
 			{
-				(SingletonGameLogic<GameLogic>.Instance.playerController as PlayerController).BotonSacarPulsado ();
+				SingletonGameLogic<GameLogic>.Instance.playerController.BotonSacarPulsado ();
 				break;
 			}
 		case GameButtonFunction.Esperar:
 			{
 				Singleton<Manager>.Instance.PlaySound ("043 Clic");
 
-				(SingletonGameLogic<GameLogic>.Instance.playerController as PlayerController).BotonMostrarAccionesPulsado ();
+				SingletonGameLogic<GameLogic>.Instance.playerController.BotonMostrarAccionesPulsado ();
 				break;
 			}
 		case GameButtonFunction.Pasar:
@@ -68,36 +68,36 @@ public class GUIGameButton : MonoBehaviour
 				// but not the ball sprite, which shares their tag, and dims every rival to half
 				// alpha.
 				SingletonGameLogic<GameLogic>.Instance.isEntrada = false;
-				GameObject[] objs1 = GameObject.FindGameObjectsWithTag ("equipousuario");
-				for (int i = 0; i < objs1.Length; i++ )
+				GameObject[] jugadoresUsuario = GameObject.FindGameObjectsWithTag ("equipousuario");
+				for (int i = 0; i < jugadoresUsuario.Length; i++ )
 				{
 					// Every object tagged equipousuario must have a UISprite, and every one except
 					// the ball must have a TweenScale, or this throws.
-					if(objs1[i].GetComponent<UISprite>().spriteName == "ball")
+					if(jugadoresUsuario[i].GetComponent<UISprite>().spriteName == "ball")
 						continue;
 					else
-						objs1[i].GetComponent<TweenScale>().enabled = true;
+						jugadoresUsuario[i].GetComponent<TweenScale>().enabled = true;
 				}
-				GameObject[] objs2 = GameObject.FindGameObjectsWithTag ("equiporival");
-				for (int i = 0; i < objs2.Length; i++ )
-					objs2[i].GetComponent<UISprite>().color = new Color(1f,1f,1f, 0.5f);
+				GameObject[] jugadoresRival = GameObject.FindGameObjectsWithTag ("equiporival");
+				for (int i = 0; i < jugadoresRival.Length; i++ )
+					jugadoresRival[i].GetComponent<UISprite>().color = new Color(1f,1f,1f, 0.5f);
 				
 				Singleton<Manager>.Instance.PlaySound ("043 Clic");
 
-				(SingletonGameLogic<GameLogic>.Instance.playerController as PlayerController).MostrarAccionesPasar ();
+				SingletonGameLogic<GameLogic>.Instance.playerController.MostrarAccionesPasar ();
 				break;
 			}
 		case GameButtonFunction.Chutar:
 			{
 				Singleton<Manager>.Instance.PlaySound ("043 Clic");
-				(SingletonGameLogic<GameLogic>.Instance.playerController as PlayerController).MostrarAccionesChutar ();
+				SingletonGameLogic<GameLogic>.Instance.playerController.MostrarAccionesChutar ();
 				break;
 			}
 		case GameButtonFunction.Regatear:
 			{
 				Singleton<Manager>.Instance.PlaySound ("043 Clic");
 
-				(SingletonGameLogic<GameLogic>.Instance.playerController as PlayerController).BotonRegatearPulsado ();
+				SingletonGameLogic<GameLogic>.Instance.playerController.BotonRegatearPulsado ();
 				break;
 			}
 		case GameButtonFunction.Accion:
@@ -108,7 +108,7 @@ public class GUIGameButton : MonoBehaviour
 				if(GetComponent<BotonEspecial>()) {
 					habilidad = GetComponent<BotonEspecial>().habilidad;
 				}
-				(SingletonGameLogic<GameLogic>.Instance.playerController as PlayerController).BotonAccionPulsado (habilidad);
+				SingletonGameLogic<GameLogic>.Instance.playerController.BotonAccionPulsado (habilidad);
 				break;
 			}
 		case GameButtonFunction.ShowPausa:
@@ -132,7 +132,7 @@ public class GUIGameButton : MonoBehaviour
 		case GameButtonFunction.Continuar:
 			{
 				Singleton<Manager>.Instance.PlaySound ("043 Clic");
-				(SingletonGameLogic<GameLogic>.Instance.playerController as PlayerController).BotonContinuarPulsado ();
+				SingletonGameLogic<GameLogic>.Instance.playerController.BotonContinuarPulsado ();
 				break;
 			}
 		case GameButtonFunction.Atras:
@@ -183,28 +183,28 @@ public class GUIGameButton : MonoBehaviour
 		case GameButtonFunction.Despejar:
 			{
 				Singleton<Manager>.Instance.PlaySound ("043 Clic");
-				(SingletonGameLogic<GameLogic>.Instance.playerController as PlayerController).BotonDespejarPulsado ();
+				SingletonGameLogic<GameLogic>.Instance.playerController.BotonDespejarPulsado ();
 				break;
 			}
 		case GameButtonFunction.Atrapar:
 			{
 				Singleton<Manager>.Instance.PlaySound ("043 Clic");
 
-				(SingletonGameLogic<GameLogic>.Instance.playerController as PlayerController).BotonAtraparPulsado ();
+				SingletonGameLogic<GameLogic>.Instance.playerController.BotonAtraparPulsado ();
 				break;
 			}
 		case GameButtonFunction.Aguantar:
 			{
 				Singleton<Manager>.Instance.PlaySound ("043 Clic");
 
-				(SingletonGameLogic<GameLogic>.Instance.playerController as PlayerController).Aguantar();
+				SingletonGameLogic<GameLogic>.Instance.playerController.Aguantar();
 				break;
 			}
 		case GameButtonFunction.Entrar:
 			{
 				Singleton<Manager>.Instance.PlaySound ("043 Clic");
 
-				(SingletonGameLogic<GameLogic>.Instance.playerController as PlayerController).BotonEntrarPulsado ();
+				SingletonGameLogic<GameLogic>.Instance.playerController.BotonEntrarPulsado ();
 				break;
 			}
 		case GameButtonFunction.ExitGame: 

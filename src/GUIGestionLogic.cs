@@ -308,9 +308,9 @@ public class GUIGestionLogic : MonoBehaviour
         this.spCardGestion.transform.rotation = Quaternion.Euler(new Vector3(0f, 90f, 0f));
         // The attribute view and the skills view are always shown one at a time. The current state
         // of the attribute view decides which way the toggle goes.
-        bool estaCarasCara = this.cnAtributos.activeSelf;
-        NGUITools.SetActive(this.cnAtributos, !estaCarasCara);
-        NGUITools.SetActive(this.infoHabilidades, estaCarasCara);
+        bool atributosVisibles = this.cnAtributos.activeSelf;
+        NGUITools.SetActive(this.cnAtributos, !atributosVisibles);
+        NGUITools.SetActive(this.infoHabilidades, atributosVisibles);
         iTween.ScaleTo(this.spCardGestion, iTween.Hash(new object[]
         {
             "scale",
@@ -368,9 +368,9 @@ public class GUIGestionLogic : MonoBehaviour
         // Each market card carries its own front and back containers, found by name under the
         // card.
         ContenedorVariablesFichaje contenedorVariablesFichaje = this.spCardFichaje.transform.Find("ContenedorVariablesFichaje").GetComponent<ContenedorVariablesFichaje>();
-        bool estaCarasCara = contenedorVariablesFichaje.cnAtributosFichaje.activeSelf;
-        NGUITools.SetActive(contenedorVariablesFichaje.cnAtributosFichaje, !estaCarasCara);
-        NGUITools.SetActive(contenedorVariablesFichaje.infoHabilidadesFichaje, estaCarasCara);
+        bool atributosVisibles = contenedorVariablesFichaje.cnAtributosFichaje.activeSelf;
+        NGUITools.SetActive(contenedorVariablesFichaje.cnAtributosFichaje, !atributosVisibles);
+        NGUITools.SetActive(contenedorVariablesFichaje.infoHabilidadesFichaje, atributosVisibles);
         iTween.ScaleTo(this.spCardFichaje, iTween.Hash(new object[]
         {
             "scale",
@@ -420,7 +420,7 @@ public class GUIGestionLogic : MonoBehaviour
             TimeSpan ts_Diff = ts_Now - ts_Before;
             if (ts_Diff < TimeSpan.Zero) ts_Diff += TimeSpan.FromDays(1);
             tiempoCalculado = this.tiempoRestante - ts_Diff;
-            TimeSpan ts_tempCero = TimeSpan.Parse("00:00:00");
+            TimeSpan ts_tempCero = TimeSpan.Parse(CONST_TIEMPO_IGUAL_CERO);
             string dbTiempoMaxTorneo = string.Empty;
             // A negative result means the countdown ran out while away. Every player is refilled
             // and the countdown restarts from the minutes of the active tournament.
@@ -548,8 +548,8 @@ public class GUIGestionLogic : MonoBehaviour
     /// </summary>
     private void InicializarObjetos()
     {
-        this.lbPoder = (GameObject.Find("lbPower").GetComponent<UILabel>());
-        this.lbMonedas = (GameObject.Find("lbCoins").GetComponent<UILabel>());
+        this.lbPoder = GameObject.Find("lbPower").GetComponent<UILabel>();
+        this.lbMonedas = GameObject.Find("lbCoins").GetComponent<UILabel>();
         this.lbPoder.text = this.objPlayer.poder.ToString();
         this.lbMonedas.text = this.objPlayer.monedas.ToString();
         if (this.objPlayer.botellasrojas > 0)
@@ -594,7 +594,7 @@ public class GUIGestionLogic : MonoBehaviour
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
             dictionary.Add("Botella azul :", botellasRecibidas);
             UnityEngine.Analytics.Analytics.CustomEvent(eventName, dictionary);
-            Singleton<Manager>.Instance.PlaySound("057 Botella");
+            Singleton<Manager>.Instance.PlaySound(AUDIO_BOTELLA);
             this.objPlayer.botellasazules += botellasRecibidas;
             this.objPlayer.poder -= precioPoderRecibido;
             this.lbPoder.text = this.objPlayer.poder.ToString();
@@ -608,7 +608,7 @@ public class GUIGestionLogic : MonoBehaviour
             this.guiHeaderLogic.tipoPanel = GUIHeaderLogic.panelActual.esTienda;
             this.guiHeaderLogic.HideMessageWindowPanel();
             Singleton<Manager>.Instance.esTienda = true;
-            Singleton<Manager>.Instance.PlaySound("058 Carta (Aparecer)");
+            Singleton<Manager>.Instance.PlaySound(AUDIO_CARTA_APARECER);
             this.guiHeaderLogic.ShowPanelTienda();
             GameObject.Find("StoreSoccerKit").GetComponent<SoccerHeroesStoreKit>().Enlazar();
         }
@@ -625,7 +625,7 @@ public class GUIGestionLogic : MonoBehaviour
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
             dictionary.Add("Botella roja :", 1);
             UnityEngine.Analytics.Analytics.CustomEvent(eventName, dictionary);
-            Singleton<Manager>.Instance.PlaySound("057 Botella");
+            Singleton<Manager>.Instance.PlaySound(AUDIO_BOTELLA);
             this.objPlayer.botellasrojas++;
             this.objPlayer.poder -= precioPoderRecibido;
             this.lbPoder.text = this.objPlayer.poder.ToString();
@@ -639,7 +639,7 @@ public class GUIGestionLogic : MonoBehaviour
             this.guiHeaderLogic.tipoPanel = GUIHeaderLogic.panelActual.esTienda;
             this.guiHeaderLogic.HideMessageWindowPanel();
             Singleton<Manager>.Instance.esTienda = true;
-            Singleton<Manager>.Instance.PlaySound("058 Carta (Aparecer)");
+            Singleton<Manager>.Instance.PlaySound(AUDIO_CARTA_APARECER);
             this.guiHeaderLogic.ShowPanelTienda();
             GameObject.Find("StoreSoccerKit").GetComponent<SoccerHeroesStoreKit>().Enlazar();
         }
@@ -670,8 +670,8 @@ public class GUIGestionLogic : MonoBehaviour
             {
                 this.llenandobotella = true;
                 this.comprandoBotella = true;
-                Singleton<Manager>.Instance.PlaySound("057 Botella");
-                this.EnergiaMaxima = (float)this.j.valorenergiamaxima;
+                Singleton<Manager>.Instance.PlaySound(AUDIO_BOTELLA);
+                this.EnergiaMaxima = this.j.valorenergiamaxima;
                 // Fill step per energy point. A maximum of 100 gives 0.01 per tick.
                 this.energiafilledvalue = 1f / this.EnergiaMaxima;
                 this.energiaActual = this.j.valorenergiaactual;
@@ -682,7 +682,7 @@ public class GUIGestionLogic : MonoBehaviour
                 Singleton<Manager>.Instance.ActualizarPlayerPrefBotellaAzul(this.objPlayer.botellasazules);
                 // The player is saved with full energy before the animation starts. The bar only
                 // catches up visually.
-                Singleton<Manager>.Instance.ActualizarJugadorAlSubirExperiencia(new int?(this.j.idjugador), this.experienciaActual, this.j.valorenergiamaxima, this.nivelActual);
+                Singleton<Manager>.Instance.ActualizarJugadorAlSubirExperiencia(this.j.idjugador, this.experienciaActual, this.j.valorenergiamaxima, this.nivelActual);
                 base.InvokeRepeating("LlenarBotellaCarta", 0.001f, 0.001f);
             }
             if (this.objPlayer.botellasazules == 0)
@@ -706,7 +706,7 @@ public class GUIGestionLogic : MonoBehaviour
         {
             if (this.objPlayer.botellasrojas > 0)
             {
-                Singleton<Manager>.Instance.PlaySound("057 Botella");
+                Singleton<Manager>.Instance.PlaySound(AUDIO_BOTELLA);
                 this.llenandobotella = true;
                 this.LlenarEnergiaTodosLosJugadores();
             }
@@ -744,7 +744,7 @@ public class GUIGestionLogic : MonoBehaviour
         base.InvokeRepeating("LlenarBotellaCarta", 0.01f, 0.01f);
         // The shared counters are put back to the selected player's values after the field
         // coroutines start. LlenarBotellaCarta then counts from that player's energy.
-        this.EnergiaMaxima = (float)this.j.valorenergiamaxima;
+        this.EnergiaMaxima = this.j.valorenergiamaxima;
         this.energiafilledvalue = 1f / this.EnergiaMaxima;
         this.energiaActual = this.j.valorenergiaactual;
     }
@@ -757,7 +757,7 @@ public class GUIGestionLogic : MonoBehaviour
     {
         if (spEnergiaJugador.fillAmount < 1f)
         {
-            if ((float)this.energiaActual < this.EnergiaMaxima)
+            if (this.energiaActual < this.EnergiaMaxima)
             {
                 this.energiaActual++;
             }
@@ -788,7 +788,7 @@ public class GUIGestionLogic : MonoBehaviour
     {
         if (this.flEnergia.fillAmount < 1f)
         {
-            if ((float)this.energiaActual < this.EnergiaMaxima)
+            if (this.energiaActual < this.EnergiaMaxima)
             {
                 this.energiaActual++;
             }
@@ -833,7 +833,7 @@ public class GUIGestionLogic : MonoBehaviour
                 this.guiHeaderLogic.tipoPanel = GUIHeaderLogic.panelActual.esTienda;
                 this.guiHeaderLogic.HideMessageWindowPanel();
                 Singleton<Manager>.Instance.esTienda = true;
-                Singleton<Manager>.Instance.PlaySound("058 Carta (Aparecer)");
+                Singleton<Manager>.Instance.PlaySound(AUDIO_CARTA_APARECER);
                 this.guiHeaderLogic.ShowPanelTienda();
                 GameObject.Find("StoreSoccerKit").GetComponent<SoccerHeroesStoreKit>().Enlazar();
             }
@@ -1145,10 +1145,9 @@ public class GUIGestionLogic : MonoBehaviour
         }
         NGUITools.SetActive(this.PanelMercado.gameObject, true);
         GameObject[] estrellasFiltro = GameObject.FindGameObjectsWithTag("estrellas");
-        GameObject[] array = estrellasFiltro;
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < estrellasFiltro.Length; i++)
         {
-            GameObject estrella = array[i];
+            GameObject estrella = estrellasFiltro[i];
             estrella.GetComponent<UIToggle>().value = true;
             estrella.GetComponent<GestionButton>().estrellaActiva = false;
         }
@@ -1168,14 +1167,14 @@ public class GUIGestionLogic : MonoBehaviour
     {
         if (this.j != null && !this.llenandobotella)
         {
-            float value = (float)this.j.valorexperienciamaxima;
+            float experienciaMaxima = this.j.valorexperienciamaxima;
             this.experienciaActual = this.j.valorexperienciaactual;
             this.nivelActual = this.j.valornivelactual;
             this.energiaActual = this.j.valorenergiaactual;
-            this.EnergiaMaxima = (float)this.j.valorenergiamaxima;
+            this.EnergiaMaxima = this.j.valorenergiamaxima;
             // Fill step per experience point. For a maximum of 50, each tick adds 0.02, and 50
             // ticks fill the bar.
-            this.experienciafilledvalue = 1f / value;
+            this.experienciafilledvalue = 1f / experienciaMaxima;
             this.energiafilledvalue = 1f / this.EnergiaMaxima;
             base.InvokeRepeating("BajarExperiencia", 0.01f, 0.01f);
         }
@@ -1190,7 +1189,7 @@ public class GUIGestionLogic : MonoBehaviour
     {
         if (!this.NivelSubido)
         {
-            Singleton<Manager>.Instance.ActualizarJugadorAlSubirExperiencia(new int?(this.j.idjugador), this.experienciaActual, this.energiaActual, this.nivelActual);
+            Singleton<Manager>.Instance.ActualizarJugadorAlSubirExperiencia(this.j.idjugador, this.experienciaActual, this.energiaActual, this.nivelActual);
             Singleton<Manager>.Instance.ActualizarPlayerPrefPoder(this.objPlayer.poder);
             base.CancelInvoke("BajarExperiencia");
             this.j = Singleton<Manager>.Instance.RecuperarJugadorActual(this.j.numerocampo);
@@ -1227,7 +1226,7 @@ public class GUIGestionLogic : MonoBehaviour
             // The fill amount is rounded to 4 decimals because adding 1/max many times leaves
             // float error. Without rounding, a full bar could read just under 1 and take one extra
             // tick.
-            if (System.Math.Round((double)this.flExperiencia.fillAmount, 4) < 1.0)
+            if (System.Math.Round(this.flExperiencia.fillAmount, 4) < 1.0)
             {
                 this.flExperiencia.fillAmount += this.experienciafilledvalue;
                 this.lbCounterExperiencia.text = this.experienciaActual + " / " + this.j.valorexperienciamaxima;
@@ -1268,7 +1267,7 @@ public class GUIGestionLogic : MonoBehaviour
                     });
                     this.lbNivelActual.color = Color.white;
                 }
-                Singleton<Manager>.Instance.PlaySound("058 Carta (Aparecer)");
+                Singleton<Manager>.Instance.PlaySound(AUDIO_CARTA_APARECER);
                 this.totalEstrellas = this.j.valorEstrellas;
                 base.CancelInvoke("BajarExperiencia");
                 UnityEngine.Analytics.Analytics.CustomEvent("Sube de nivel");
@@ -1327,8 +1326,8 @@ public class GUIGestionLogic : MonoBehaviour
                 Singleton<Manager>.Instance.PlaySound("052 Cancelar");
                 return;
             }
-            Singleton<Manager>.Instance.PlaySound("063 Evento");
-            int aumentoAtributo = Mathf.Clamp(valorActualAtributo + 5, 0, 999);
+            Singleton<Manager>.Instance.PlaySound(AUDIO_EVENTO);
+            int aumentoAtributo = Mathf.Clamp(valorActualAtributo + CANTIDAD_AUMENTO_ATRIBUTO, 0, 999);
             atributoActual = Singleton<Manager>.Instance.ActualizarAtributoJugador(this.j.idjugador, textoatributo, aumentoAtributo);
             this.lbValorGlobal.text = atributoActual.ToString();
             this.j = Singleton<Manager>.Instance.RecuperarJugador(this.j.numerocampo, false);
@@ -1420,7 +1419,7 @@ public class GUIGestionLogic : MonoBehaviour
     /// </summary>
     public void CargarMercadoFichajes(bool Comprar)
     {
-        List<Jugador> listMercado = new List<Jugador>();
+        List<Jugador> listMercado;
         if (Comprar)
         {
             listMercado = Singleton<Manager>.Instance.CargarDatosMercado();
@@ -1626,8 +1625,7 @@ public class GUIGestionLogic : MonoBehaviour
     /// </summary>
     public void AddPlayers(int torneoFichajeRecibido, GameObject objetoCarta)
     {
-        List<Jugador> listTorneoFichaje = new List<Jugador>();
-        listTorneoFichaje = Singleton<Manager>.Instance.RecuperarJugadorTorneo(torneoFichajeRecibido);
+        List<Jugador> listTorneoFichaje = Singleton<Manager>.Instance.RecuperarJugadorTorneo(torneoFichajeRecibido);
         foreach (Torneo datosTorneo in Singleton<Manager>.Instance.torneos)
         {
             if (datosTorneo.idTorneo == torneoFichajeRecibido)
@@ -1698,10 +1696,9 @@ public class GUIGestionLogic : MonoBehaviour
             }
         }
         GameObject[] estrellasFiltro = GameObject.FindGameObjectsWithTag("estrellas");
-        GameObject[] array = estrellasFiltro;
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < estrellasFiltro.Length; i++)
         {
-            GameObject estrella = array[i];
+            GameObject estrella = estrellasFiltro[i];
             estrella.GetComponent<UIToggle>().value = true;
             estrella.GetComponent<GestionButton>().estrellaActiva = false;
         }
@@ -1722,8 +1719,8 @@ public class GUIGestionLogic : MonoBehaviour
     {
         if (!GestionCambio.estaVendiendo)
         {
-            int CampoLibre = Singleton<Manager>.Instance.CalcularJugadoresEquipoUsuario();
-            if (CampoLibre > 11)
+            int jugadoresEquipo = Singleton<Manager>.Instance.CalcularJugadoresEquipoUsuario();
+            if (jugadoresEquipo > 11)
             {
                 int numeroCampoActualizado = Singleton<Manager>.Instance.BorrarYActualizarJugadorAlVender(JugadorRecibido);
                 // After the sale, the card view switches to the first player with idEquipo 1.
@@ -1789,7 +1786,7 @@ public class GUIGestionLogic : MonoBehaviour
                 this.guiHeaderLogic.tipoPanel = GUIHeaderLogic.panelActual.esTienda;
                 this.guiHeaderLogic.HideMessageWindowPanel();
                 Singleton<Manager>.Instance.esTienda = true;
-                Singleton<Manager>.Instance.PlaySound("058 Carta (Aparecer)");
+                Singleton<Manager>.Instance.PlaySound(AUDIO_CARTA_APARECER);
                 this.guiHeaderLogic.ShowPanelTienda();
                 GameObject.Find("StoreSoccerKit").GetComponent<SoccerHeroesStoreKit>().Enlazar();
             }
@@ -1851,9 +1848,8 @@ public class GUIGestionLogic : MonoBehaviour
     public void GoToMatch()
     {
         AdsLibManager.CacheInterstitial(base.name);
-        int equipacampoInicial = 0;
-        equipacampoInicial = Singleton<Manager>.Instance.RecuperarJugadoresCampo();
-        if (equipacampoInicial < 11)
+        int jugadoresEnCampo = Singleton<Manager>.Instance.RecuperarJugadoresCampo();
+        if (jugadoresEnCampo < 11)
         {
             this.guiHeaderLogic.MostrarVentanaMensaje("ventana11", false);
         }
@@ -1883,9 +1879,8 @@ public class GUIGestionLogic : MonoBehaviour
     public void GoToMatchOnline()
     {
         AdsLibManager.CacheInterstitial(base.name);
-        int equipacampoInicial = 0;
-        equipacampoInicial = Singleton<Manager>.Instance.RecuperarJugadoresCampo();
-        if (equipacampoInicial < 11)
+        int jugadoresEnCampo = Singleton<Manager>.Instance.RecuperarJugadoresCampo();
+        if (jugadoresEnCampo < 11)
         {
             this.guiHeaderLogic.MostrarVentanaMensaje("ventana11", false);
         }

@@ -159,9 +159,9 @@ public class GUIMenuLogic : MonoBehaviour
 		}
 		else
 		{
-			int @int = PlayerPrefs.GetInt("sonido");
+			int sonido = PlayerPrefs.GetInt("sonido");
 
-			if (@int == 0)
+			if (sonido == 0)
 			{
 				this.spSonido.spriteName = "Interfaz_G_boton_sonido01";
 				GameObject.Find("AudioMusic").GetComponent<AudioSource>().volume = 1f;
@@ -183,8 +183,6 @@ public class GUIMenuLogic : MonoBehaviour
 		ultimoTorneoActivo = 0;
 		buttonBack.function = MenuButton.MenuButtonFunction.ShowMenu;
 		tipoPanel = panelActual.esPartidosFinalizadosOnline;
-
-		var rango = string.Empty;
 
 		var rangoTran = Localization.Get("posicion_ranking");
 		var total = string.Format("{0:n0}", Singleton<Manager>.Instance.gpgm.TotalJugadoresRankingOnline);
@@ -417,30 +415,30 @@ public class GUIMenuLogic : MonoBehaviour
 				ultimoTorneoActivo++;
 			}
 		}
-		foreach (Torneo current2 in Singleton<Manager>.Instance.torneos)
+		foreach (Torneo torneo in Singleton<Manager>.Instance.torneos)
 		{
-			GameObject gameObject2 = NGUITools.AddChild(this.grid.gameObject, this.elementoTorneo);
-			gameObject2.name = current2.idTorneo.ToString();
+			GameObject elemento = NGUITools.AddChild(this.grid.gameObject, this.elementoTorneo);
+			elemento.name = torneo.idTorneo.ToString();
 
-			if (current2.idTorneo == ultimoTorneoActivo)
+			if (torneo.idTorneo == ultimoTorneoActivo)
 			{
-				gameObject2.GetComponent<TweenScale>().enabled = true;
+				elemento.GetComponent<TweenScale>().enabled = true;
 			}
 
-			UILabel component2 = gameObject2.transform.GetChild(0).GetComponent<UILabel>();
-			component2.text = current2.nombre;
-			UISprite component3 = gameObject2.GetComponent<UISprite>();
-			component3.depth = 1;
+			UILabel lbNombre = elemento.transform.GetChild(0).GetComponent<UILabel>();
+			lbNombre.text = torneo.nombre;
+			UISprite spTorneo = elemento.GetComponent<UISprite>();
+			spTorneo.depth = 1;
 			// A locked tournament uses the "B" sprite variant, and its collider is switched off so
 			// it cannot be tapped.
-			if (current2.bloqueado == 0)
+			if (torneo.bloqueado == 0)
 			{
-				component3.spriteName = "Torneo_" + current2.idTorneo;
+				spTorneo.spriteName = "Torneo_" + torneo.idTorneo;
 			}
 			else
 			{
-				component3.GetComponent<Collider>().enabled = false;
-				component3.spriteName = "Torneo_" + current2.idTorneo + "B";
+				spTorneo.GetComponent<Collider>().enabled = false;
+				spTorneo.spriteName = "Torneo_" + torneo.idTorneo + "B";
 			}
 		}
 	}
@@ -622,8 +620,8 @@ public class GUIMenuLogic : MonoBehaviour
 		}
 
 		tipoPanel = panelActual.esPanelMapa;
-		int num = 0;
-		int num2 = 0;
+		int ultimoPartidoActivo = 0;
+		int ultimoGanado = 0;
 		HidePanelTorneos();
 		NGUITools.SetActive(this.panelMapa.gameObject, true);
 
@@ -631,25 +629,26 @@ public class GUIMenuLogic : MonoBehaviour
 		Singleton<Manager>.Instance.InitializePartidosParaElTorneoActual();
 		foreach (Equipo current in Singleton<Manager>.Instance.partidosDelActualTorneo)
 		{
-			// Partidos are scanned in list order. num takes the id before the first match not yet
-			// won, and num2 keeps the id of the last won match seen before that point.
+			// Partidos are scanned in list order. ultimoPartidoActivo takes the id before the first
+			// match not yet won, and ultimoGanado keeps the id of the last won match seen before that
+			// point.
 			if (!current.ganado)
 			{
-				num = current.idEquipo - 1;
+				ultimoPartidoActivo = current.idEquipo - 1;
 				break;
 			}
-				num2 = current.idEquipo;
+				ultimoGanado = current.idEquipo;
 		}
 
-		// num is 0 when every match has been won, or when the first unwon match has idEquipo 1. In
-		// both cases the last won id is used, and that is 0 when nothing has been won. For
-		// example, with ids 1..8 and the first three won, num = 4 - 1 = 3.
-		if (num == 0)
+		// ultimoPartidoActivo is 0 when every match has been won, or when the first unwon match has
+		// idEquipo 1. In both cases the last won id is used, and that is 0 when nothing has been
+		// won. For example, with ids 1..8 and the first three won, ultimoPartidoActivo = 4 - 1 = 3.
+		if (ultimoPartidoActivo == 0)
 		{
-			num = num2;
+			ultimoPartidoActivo = ultimoGanado;
 		}
 
-		UpdatePartidos(idTorneo, num);
+		UpdatePartidos(idTorneo, ultimoPartidoActivo);
 	}
 
 	#endregion
@@ -788,46 +787,46 @@ public class GUIMenuLogic : MonoBehaviour
 		
 		// GetComponentsInChildren includes the parent's own transform, so the parent is skipped
 		// and not destroyed.
-		foreach (Transform transform in this.parentElementosMapa.GetComponentsInChildren<Transform>())
+		foreach (Transform hijo in this.parentElementosMapa.GetComponentsInChildren<Transform>())
 		{
-			if (transform != this.parentElementosMapa.transform)
+			if (hijo != this.parentElementosMapa.transform)
 			{
-				NGUITools.Destroy(transform.gameObject);
+				NGUITools.Destroy(hijo.gameObject);
 			}
 			NGUITools.SetActive(this.parentElementosMapa.gameObject, true);
 		}
 
 		Singleton<Manager>.Instance.InitializePartidosParaElTorneoActual();
-		List<Equipo> list = Singleton<Manager>.Instance.partidosDelActualTorneo;
+		List<Equipo> partidos = Singleton<Manager>.Instance.partidosDelActualTorneo;
 		NGUITools.Destroy(spWhiteLine);
 		// Even and odd positions use different prefabs so the map alternates its layout.
-		for (int i = 0; i != list.Count; i++)
+		for (int i = 0; i != partidos.Count; i++)
 		{
-			GameObject gameObject;
+			GameObject elemento;
 			if (i % 2 == 0)
 			{
-				gameObject = (GameObject)NGUITools.AddChild(this.parentElementosMapa.gameObject, this.elementoParMapaPrefab);
+				elemento = NGUITools.AddChild(this.parentElementosMapa.gameObject, this.elementoParMapaPrefab);
 			}
 			else
 			{
-				gameObject = (GameObject)NGUITools.AddChild(this.parentElementosMapa.gameObject, this.elementoImparMapaPrefab);
+				elemento = NGUITools.AddChild(this.parentElementosMapa.gameObject, this.elementoImparMapaPrefab);
 			}
 			
 			// One white line is added for the whole map, on the grid's grandparent, at 260 units
 			// per gap. For example, 8 matches give a line 7 * 260 = 1820 wide.
 			if (i == 0)
 			{
-				spWhiteLine = (GameObject)NGUITools.AddChild(gameObject.transform.parent.parent.gameObject, this.whiteLinePrefab);
+				spWhiteLine = NGUITools.AddChild(elemento.transform.parent.parent.gameObject, this.whiteLinePrefab);
 				spWhiteLine.transform.localPosition = new Vector3 (-360, 0, 0);
-				spWhiteLine.GetComponent<UISprite>().SetDimensions((list.Count - 1) * 260, 15);
+				spWhiteLine.GetComponent<UISprite>().SetDimensions((partidos.Count - 1) * 260, 15);
 			}
 			
 			// Only the current match of the latest unlocked tournament pulses.
-			if (list[i].idEquipo == ultimoPartidoActivo && idTorneo == ultimoTorneoActivo)
+			if (partidos[i].idEquipo == ultimoPartidoActivo && idTorneo == ultimoTorneoActivo)
 			{
-				gameObject.GetComponent<TweenScale>().enabled = true;
+				elemento.GetComponent<TweenScale>().enabled = true;
 			}
-			string str = list[i].idEquipo.ToString();
+			string str = partidos[i].idEquipo.ToString();
 			
 			// Ids from 1 to 9 are zero-padded to two digits, so the names sort in order if the
 			// grid sorts by name. For example, "3" becomes "03" and "12" stays as it is.
@@ -872,20 +871,20 @@ public class GUIMenuLogic : MonoBehaviour
 			default:
 				break;
 			}
-			gameObject.name = str;
-			gameObject.transform.GetChild(1).GetComponent<UISprite>().enabled = true;
-			gameObject.transform.GetChild(1).GetComponent<UISprite>().spriteName = list[i].escudo;
+			elemento.name = str;
+			elemento.transform.GetChild(1).GetComponent<UISprite>().enabled = true;
+			elemento.transform.GetChild(1).GetComponent<UISprite>().spriteName = partidos[i].escudo;
 			
-			UILabel componentInChildren = gameObject.GetComponentInChildren<UILabel>();
+			UILabel lbPartido = elemento.GetComponentInChildren<UILabel>();
 			
 			// The first match is always playable. Any later match that has not been won has its
 			// button disabled and its crest hidden.
-			if (i != 0 && !list[i].ganado)
+			if (i != 0 && !partidos[i].ganado)
 			{
-				gameObject.GetComponent<UIButton>().isEnabled = false;
-				gameObject.transform.GetChild(1).GetComponent<UISprite>().enabled = false;
+				elemento.GetComponent<UIButton>().isEnabled = false;
+				elemento.transform.GetChild(1).GetComponent<UISprite>().enabled = false;
 			}
-			componentInChildren.text = Localization.Get("Match") + " " + (i + 1);
+			lbPartido.text = Localization.Get("Match") + " " + (i + 1);
 		}
 		// The scroll view is reset before Reposition so the rebuilt list starts at its origin.
 		parentElementosMapa.transform.parent.GetComponent<UIScrollView>().ResetPosition();

@@ -97,8 +97,8 @@ public class GestionButton : MonoBehaviour
 
     void Start()
     {
-        // Both lookups run once. ScriptBotones holds only the buttons present at Start, and Find
-        // returns null when no object has exactly that name, which makes GetComponent throw.
+        // The three lookups run once. ScriptBotones holds only the buttons present at Start, and
+        // Find returns null when no object has exactly that name, which makes GetComponent throw.
         guiLogic = FindObjectOfType<GUIGestionLogic>();
         ScriptBotones = FindObjectsOfType<GestionButton>();
         videomanager = GameObject.Find("VideoManagerinGame").GetComponent<VideoManager>();
@@ -136,11 +136,11 @@ public class GestionButton : MonoBehaviour
 
                         // Raise the card's widgets by 10 while held so it draws above its
                         // neighbours. The release branch lowers them by the same amount.
-                        UIWidget[] x = gameObject.GetComponentsInChildren<UIWidget>();
+                        UIWidget[] widgets = gameObject.GetComponentsInChildren<UIWidget>();
                         
-                        for (int i = 0; i < x.Length; i++)
+                        for (int i = 0; i < widgets.Length; i++)
                         {
-                            x[i].depth += 10;
+                            widgets[i].depth += 10;
                         }
                     }
 
@@ -167,11 +167,11 @@ public class GestionButton : MonoBehaviour
                     // the offset is left in place or removed without having been added.
                     if (gameObject.tag != "Vacio")
                     {
-                        UIWidget[] x = gameObject.GetComponentsInChildren<UIWidget>();
+                        UIWidget[] widgets = gameObject.GetComponentsInChildren<UIWidget>();
 
-                        for (int i = 0; i < x.Length; i++)
+                        for (int i = 0; i < widgets.Length; i++)
                         {
-                            x[i].depth -= 10;
+                            widgets[i].depth -= 10;
                         }
                     }
 
