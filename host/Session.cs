@@ -163,7 +163,7 @@ namespace Host
 			foreach (GameObject go in Engine.SceneObjects())
 			{
 				if (!go.activeInHierarchy) continue;
-				if (go.name.Contains("no builder yet")) sb.Append("[").Append(go.name).Append("]\n");
+				if (go.name.Contains("no builder")) sb.Append("[").Append(go.name).Append("]\n");
 				UIPanel panel = go.GetComponent<UIPanel>();
 				if (panel == null || !panel.enabled) continue;
 				var items = new List<string>();

@@ -213,7 +213,7 @@ public class AnimationManager : MonoBehaviour
 				clipSonido = "Estadio";
 				// The team name comes from Manager rather than the player, so jc is ignored for
 				// this clip.
-				nombreFinal = (string) Manager.Instance.nombreequipo;
+				nombreFinal = Manager.Instance.nombreequipo;
 				if(SingletonGameLogic<GameLogic>.Instance.esGol==true){
                     keyComentario = comentarista.EscogeComentario(keyComentario, nombreFinal,
                         new string[] { "CommentCampoScroll1", "CommentCampoScroll2", "CommentCampoScroll3" }
@@ -397,7 +397,7 @@ public class AnimationManager : MonoBehaviour
 				animacionBase = marcarGol;
 				// MarcarGol and MeMarcan both name the local team from Manager. The two commentary
 				// sets tell scoring apart from conceding.
-				nombreFinal = (string) Manager.Instance.nombreequipo;
+				nombreFinal = Manager.Instance.nombreequipo;
                 keyComentario = comentarista.EscogeComentario(keyComentario, nombreFinal,
                     new string[] { "CommentMarcarGol1", "CommentMarcarGol2", "CommentMarcarGol3" }
                 );
@@ -405,7 +405,7 @@ public class AnimationManager : MonoBehaviour
 			case AnimClip.MeMarcan:
 				clipSonido = "Oh No";
 				animacionBase = meMarcanGol;
-				nombreFinal = (string) Manager.Instance.nombreequipo;
+				nombreFinal = Manager.Instance.nombreequipo;
                 keyComentario = comentarista.EscogeComentario(keyComentario, nombreFinal,
                     new string[] { "CommentMeMarcan1", "CommentMeMarcan2", "CommentMeMarcan3" }
                 );

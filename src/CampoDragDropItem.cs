@@ -84,8 +84,8 @@ public class CampoDragDropItem : UIDragDropItem
 		
 		    lbPosicion.text = j.posicion.ToString();
 		
-		    energiaActual = (float) j.valorenergiaactual;
-		    maxEnergia = (float) j.valorenergiamaxima;
+		    energiaActual = j.valorenergiaactual;
+		    maxEnergia = j.valorenergiamaxima;
 		
 		    FotoCara.spriteName = j.valorfoto + "_fron";
 		

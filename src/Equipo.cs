@@ -50,8 +50,8 @@ public class Equipo
         poder = SaveLoadTeam.SavedScore * 100 / 2;
         dificultad= string.Empty;
         premio= "botellaazul";
-        // The division value is cast to int and used as the prize amount.
-        cantidadPremio= (int)Singleton<Manager>.Instance.division;
+        // The division value is used as the prize amount.
+        cantidadPremio= Singleton<Manager>.Instance.division;
         idEquipo= 2;
         nombre= string.Empty;
         idTorneo= 0;

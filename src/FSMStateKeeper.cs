@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Controla los estados segun la posicion de la pelota etc y mueve al portero por el campo
+/// Base of the goalkeeper states. Each state maps its own transitions to target state IDs.
 /// </summary>
 public abstract class FSMStateKeeper
 {
@@ -9,9 +10,6 @@ public abstract class FSMStateKeeper
 
     //Se guarda como el estado al que se accederia y la trasicion en caso de ello
     protected Dictionary<TransitionKeeper, StateIDKeeper> map = new Dictionary<TransitionKeeper, StateIDKeeper>();
-    /// <summary>
-    /// Base of the goalkeeper states. Each state maps its own transitions to target state IDs.
-    /// </summary>
     protected StateIDKeeper stateID;
     public StateIDKeeper ID { get { return stateID; } }
 

@@ -2,14 +2,12 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Controla los estados segun la posicion de la pelota etc y mueve al jugador por el campo
+/// Base of the field player states. Each state maps its own transitions to target state IDs.
 /// </summary>
 public abstract class FSMStatePlayer
 {
     //Se guarda como el estado al que se accederia y la trasicion en caso de ello
     protected Dictionary<TransitionPlayer, StateIDPlayer> map = new Dictionary<TransitionPlayer, StateIDPlayer>();
-    /// <summary>
-    /// Base of the field player states. Each state maps its own transitions to target state IDs.
-    /// </summary>
     protected StateIDPlayer stateID;
     public StateIDPlayer ID { get { return stateID; } }
 

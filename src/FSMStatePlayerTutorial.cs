@@ -2,14 +2,12 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Controla los estados segun la posicion de la pelota etc y mueve al jugador por el campo
+/// Base of the tutorial states. Each state maps its own transitions to target state IDs.
 /// </summary>
 public abstract class FSMStatePlayerTutorial
 {
     //Se guarda como el estado al que se accederia y la trasicion en caso de ello
     protected Dictionary<TransitionPlayerTutorial, StateIDPlayerTutorial> map = new Dictionary<TransitionPlayerTutorial, StateIDPlayerTutorial>();
-    /// <summary>
-    /// Base of the tutorial states. Each state maps its own transitions to target state IDs.
-    /// </summary>
     protected StateIDPlayerTutorial stateID;
     public StateIDPlayerTutorial ID { get { return stateID; } }
 

@@ -2,15 +2,13 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Clase para controlar al portero segun evolucion del partido
+/// Goalkeeper state machine. It works like the others, but PerformTransition calls no enter or
+/// leave hooks.
 /// </summary>
 public class FSMSystemKeeper
 {
     //Para las transiciones de un estado a otro
     private List<FSMStateKeeper> states;
-    /// <summary>
-    /// Goalkeeper state machine. It works like the others, but PerformTransition calls no enter or
-    /// leave hooks.
-    /// </summary>
     private StateIDKeeper currentStateID;
     public StateIDKeeper CurrentStateID { get { return currentStateID; } }
 
@@ -27,7 +25,6 @@ public class FSMSystemKeeper
         //If it's the first state it becomes the current one
         if (states.Count == 0)
         {
-            // The first state added becomes current.
             states.Add(s);
             currentState = s;
             currentStateID = s.ID;

@@ -29,7 +29,6 @@ public class FSMSystemPlayer
         //If it's the first state it becomes the current one
         if (states.Count == 0)
         {
-            // The first state added becomes current.
             states.Add(s);
             currentState = s;
             currentStateID = s.ID;

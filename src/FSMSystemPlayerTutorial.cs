@@ -2,13 +2,11 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Para controlar que hacen los jugadores en el campo
+/// Tutorial copy of the field player machine with its own ID and transition types; it runs no
+/// enter or leave hooks either.
 /// </summary>
 public class FSMSystemPlayerTutorial
 {
-    /// <summary>
-    /// Tutorial copy of the field player machine with its own ID and transition types; it runs no
-    /// enter or leave hooks either.
-    /// </summary>
     private List<FSMStatePlayerTutorial> states;
 
     // The only way one can change the state of the FSM is by performing a transition
@@ -29,7 +27,6 @@ public class FSMSystemPlayerTutorial
         //If it's the first state it becomes the current one
         if (states.Count == 0)
         {
-            // The first state added becomes current.
             states.Add(s);
             currentState = s;
             currentStateID = s.ID;

@@ -146,9 +146,6 @@ public class FacebookManager : MonoBehaviour
 
     public void AppRequest()
     {
-        string inviteTitle = String.Empty;
-
-        OGActionType act = null;
         FB.AppRequest("Soccer Heroes is smashing! Check it out.", null, null, null, null, string.Empty, "Play Soccer Heroes with me!", appRequestCallback);
     }
     void appRequestCallback(FBResult result)
@@ -401,7 +398,7 @@ public class FacebookManager : MonoBehaviour
                 var entry = (Dictionary<string, object>)scoreEntry;
                 var user = (Dictionary<string, object>)entry["user"];
 
-                Texture picture = getFriendPhotoProfile(user["id"].ToString());
+                getFriendPhotoProfile(user["id"].ToString());
 
                 return;
             }

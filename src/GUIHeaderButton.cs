@@ -43,8 +43,7 @@ public class GUIHeaderButton : MonoBehaviour {
 	/// </summary>
 	void Start()
 	{	
-		GameObject HeaderLogicObject = GameObject.Find("GUIHeaderLogic");
-		logic = HeaderLogicObject.GetComponent<GUIHeaderLogic> ();
+		logic = GameObject.Find("GUIHeaderLogic").GetComponent<GUIHeaderLogic> ();
 
 
 		scriptgoogleplay = GameObject.Find ("Manager").GetComponent<Google_Play_Games_Manager> ();

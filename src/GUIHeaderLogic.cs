@@ -92,17 +92,17 @@ public class GUIHeaderLogic : MonoBehaviour {
 	public panelActual tipoPanel;
 
 	public void HidePanelCambiarNombre(){
-		NGUITools.SetActive(panelCambiarNombre.gameObject, false);
+		NGUITools.SetActive(panelCambiarNombre, false);
 	}
 
 	public void ShowPanelCambiarNombre(){
-		NGUITools.SetActive(panelCambiarNombre.gameObject, true);
+		NGUITools.SetActive(panelCambiarNombre, true);
 	}
 
 	public void ShowPanelBuyName(){
 		if(PlayerPrefs.HasKey("NombreEquipo")){
 			lbinputcomprarnombre.text = PlayerPrefs.GetString("NombreEquipo"); 
-			NGUITools.SetActive(panelComprarNombre.gameObject, true);
+			NGUITools.SetActive(panelComprarNombre, true);
 		}
 		else{
 			ShowPanelCambiarNombre();
@@ -110,7 +110,7 @@ public class GUIHeaderLogic : MonoBehaviour {
 	}
 
 	public void HidePanelBuyName(){
-		NGUITools.SetActive(panelComprarNombre.gameObject, false);
+		NGUITools.SetActive(panelComprarNombre, false);
 	}
 
 	public void ComprarNombreEquipo(){
@@ -323,9 +323,9 @@ public class GUIHeaderLogic : MonoBehaviour {
 			if(_key == "buscando_partida"){
 				textoMostrado = string.Format(textoMostrado, param);
 			}
-			lbConnection.GetComponent<UILabel>().text = textoMostrado;
+			lbConnection.text = textoMostrado;
 		}
 				
-		NGUITools.SetActive(panelConnection.gameObject, Activo);
+		NGUITools.SetActive(panelConnection, Activo);
 	}
 }

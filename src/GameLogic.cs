@@ -113,7 +113,7 @@ public class GameLogic : SingletonGameLogic<GameLogic> {
     string musicaAtaque = string.Empty;
     string musicaDefensa = string.Empty;
 
-    bool esOnline = (bool)Singleton<Manager>.Instance.esOnline;
+    bool esOnline = Singleton<Manager>.Instance.esOnline;
 
     protected GameLogic() {}
 
@@ -256,7 +256,7 @@ public class GameLogic : SingletonGameLogic<GameLogic> {
             equipoCPU = new Equipo(true);
         } else
         {
-            equipoCPU = CargarBBDD.Instance.RecuperarEquipo((int)Manager.Instance.idEquipoCPU);
+            equipoCPU = CargarBBDD.Instance.RecuperarEquipo(Manager.Instance.idEquipoCPU);
         }
         
 		if(equipoJugador.camiseta==equipoCPU.camiseta)
@@ -273,7 +273,7 @@ public class GameLogic : SingletonGameLogic<GameLogic> {
 		int idEquipoCPU;
 		List<Jugador> datosJugadoresEquipoCPU = new List<Jugador>();
         if (!esOnline) {
-            idEquipoCPU = (int)Singleton<Manager>.Instance.idEquipoCPU;
+            idEquipoCPU = Singleton<Manager>.Instance.idEquipoCPU;
             datosJugadoresEquipoCPU = CargarBBDD.Instance.RecuperarTitularesPorEquipo(idEquipoCPU);
         } else {
             // Online line-ups come from the saved team; players without a name take one from the
@@ -419,7 +419,7 @@ public class GameLogic : SingletonGameLogic<GameLogic> {
 		}
 		if (j.numerocampo != 1)
 		{
-            NPCPlayerControl npc = goJugador.AddComponent<NPCPlayerControl>();
+            goJugador.AddComponent<NPCPlayerControl>();
             jc = goJugador.AddComponent<JugadorCampo>();
         } else {
             goJugador.AddComponent<NPCKeeperControl>();
@@ -476,7 +476,7 @@ public class GameLogic : SingletonGameLogic<GameLogic> {
 		{
 			if(jugadorCampo.datos.numerocampo!=1)
             {
-                jugadorCampo.GetComponent<NPCPlayerControl>().continuar = true; ;
+                jugadorCampo.GetComponent<NPCPlayerControl>().continuar = true;
 			}
 		}
 	}
@@ -1417,7 +1417,7 @@ public class GameLogic : SingletonGameLogic<GameLogic> {
     public void FinPartido()
     {
         esperando = true;
-		if ((bool) Singleton<Manager>.Instance.esOnline && SaveLoadTeam.esPartidoVuelta == 1) {
+		if (Singleton<Manager>.Instance.esOnline && SaveLoadTeam.esPartidoVuelta == 1) {
             Singleton<Manager>.Instance.CargarEscena(6);
         } else {
             Singleton<Manager>.Instance.CargarEscena(1);

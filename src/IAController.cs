@@ -4,7 +4,7 @@ using UnityEngine;
 /// Opponent brain. It decides on a 1.8 s timer for the computer's ball carrier and picks duel
 /// actions on demand. Each choice may also set habilidadUsada to a special skill.
 /// </summary>
-public class IAController : UnityEngine.MonoBehaviour {
+public class IAController : MonoBehaviour {
   private const float DISTANCIA_MAX_CHUTAR = 0.2230803f;
   private const float DISTANCIA_MIN_CHUTAR = 0.1428218f;
   private const float PROB_IA_HABILIDAD_ESPECIAL = 0.3f;
@@ -12,8 +12,6 @@ public class IAController : UnityEngine.MonoBehaviour {
   private PlayerController.TiposAccion _accion;
   private bool _tieneAccionPensada;
   private bool _puedePensar;
-  public IAController() {
-  }
   private void Start() {
     habilidadUsada = null;
     // Starts thinking at once, then repeats every 1.8 s. Ticks do nothing until puedePensar is set
@@ -80,7 +78,7 @@ public class IAController : UnityEngine.MonoBehaviour {
   /// </summary>
   public virtual PlayerController.TiposAccion EligeChutarPasarORegatear(JugadorCampo jc) {
     PlayerController.TiposAccion tipo;
-    float valor = Random.Range(0f, (float)(jc.datos.valordisparo + jc.datos.valorpase + jc.datos.valorregate));
+    float valor = Random.Range(0f, jc.datos.valordisparo + jc.datos.valorpase + jc.datos.valorregate);
     if (valor < jc.datos.valordisparo) {
       tipo = PlayerController.TiposAccion.Chutar;
     } else if (valor < jc.datos.valordisparo + jc.datos.valorpase) {
@@ -96,7 +94,7 @@ public class IAController : UnityEngine.MonoBehaviour {
   /// </summary>
   public virtual PlayerController.TiposAccion EligeChutarOPasar(JugadorCampo jc) {
     PlayerController.TiposAccion tipo;
-    float valor = Random.Range(0f, (float)(jc.datos.valordisparo + jc.datos.valorpase));
+    float valor = Random.Range(0f, jc.datos.valordisparo + jc.datos.valorpase);
     if (valor < jc.datos.valordisparo) {
       tipo = PlayerController.TiposAccion.Chutar;
     } else {
@@ -107,7 +105,7 @@ public class IAController : UnityEngine.MonoBehaviour {
   }
   public virtual PlayerController.TiposAccion EligeAguantarOEntrar(JugadorCampo jc) {
     PlayerController.TiposAccion tipo;
-    float valor = Random.Range(0f, (float)(jc.datos.valordefensa + jc.datos.valordefensa));
+    float valor = Random.Range(0f, jc.datos.valordefensa + jc.datos.valordefensa);
     if (valor < jc.datos.valordefensa) {
       tipo = PlayerController.TiposAccion.Aguantar;
     } else {

@@ -67,7 +67,7 @@ public class Jugador : System.IComparable<Jugador>
     /// Arguments come as pase, regate, disparo, unlike the field order. valorglobal is set last but
     /// depends on nothing set before it.
     /// </summary>
-    public Jugador(int auxIdJugador, int auxNumeroCampo, string auxNombre, string auxPosicion, int auxIdEquipo, int auxGlobal, int auxVelocidad, int auxDefensa, int auxPase, int auxRegate, int auxDisparo, int auxEnergiaActual, int auxEnegiaMaxima, int auxExperienciaActual, int auxExperienciaMaxima, int auxNivelActual, int auxNivelMaximo, string auxFoto, int auxEstrellas, string auxEsTitular, int auxPrecioMoneda, int auxPrecioPoder, string auxPiel, int idHabilidad1, int idHabilidad2, int idHabilidad3)
+    public Jugador(int auxIdJugador, int auxNumeroCampo, string auxNombre, string auxPosicion, int auxIdEquipo, int auxGlobal, int auxVelocidad, int auxDefensa, int auxPase, int auxRegate, int auxDisparo, int auxEnergiaActual, int auxEnergiaMaxima, int auxExperienciaActual, int auxExperienciaMaxima, int auxNivelActual, int auxNivelMaximo, string auxFoto, int auxEstrellas, string auxEsTitular, int auxPrecioMoneda, int auxPrecioPoder, string auxPiel, int idHabilidad1, int idHabilidad2, int idHabilidad3)
     {
         //-------------------
         // BASES DE DATOS //
@@ -85,7 +85,7 @@ public class Jugador : System.IComparable<Jugador>
         this.valordisparo = auxDisparo;
         this.valorregate = auxRegate;
         this.valorenergiaactual = auxEnergiaActual;
-        this.valorenergiamaxima = auxEnegiaMaxima;
+        this.valorenergiamaxima = auxEnergiaMaxima;
         this.valorexperienciaactual = auxExperienciaActual;
         this.valorexperienciamaxima = auxExperienciaMaxima;
         this.valornivelactual = auxNivelActual;
@@ -107,7 +107,7 @@ public class Jugador : System.IComparable<Jugador>
     /// Name, position, photo, starter flag and skin come from CargarBBDD.Instance, so that instance
     /// must exist and be loaded before this runs.
     /// </summary>
-    public Jugador(int auxIdJugador, int auxNumeroCampo, int auxIdEquipo, int auxGlobal, int auxVelocidad, int auxDefensa, int auxPase, int auxRegate, int auxDisparo, int auxEnergiaActual, int auxEnegiaMaxima, int auxExperienciaActual, int auxExperienciaMaxima, int auxNivelActual, int auxNivelMaximo, int auxEstrellas, int auxPrecioMoneda, int auxPrecioPoder, int idHabilidad1, int idHabilidad2, int idHabilidad3)
+    public Jugador(int auxIdJugador, int auxNumeroCampo, int auxIdEquipo, int auxGlobal, int auxVelocidad, int auxDefensa, int auxPase, int auxRegate, int auxDisparo, int auxEnergiaActual, int auxEnergiaMaxima, int auxExperienciaActual, int auxExperienciaMaxima, int auxNivelActual, int auxNivelMaximo, int auxEstrellas, int auxPrecioMoneda, int auxPrecioPoder, int idHabilidad1, int idHabilidad2, int idHabilidad3)
     {
         //-------------------
         // BASES DE DATOS //
@@ -127,7 +127,7 @@ public class Jugador : System.IComparable<Jugador>
         this.valordisparo = auxDisparo;
         this.valorregate = auxRegate;
         this.valorenergiaactual = auxEnergiaActual;
-        this.valorenergiamaxima = auxEnegiaMaxima;
+        this.valorenergiamaxima = auxEnergiaMaxima;
         this.valorexperienciaactual = auxExperienciaActual;
         this.valorexperienciamaxima = auxExperienciaMaxima;
         this.valornivelactual = auxNivelActual;

@@ -7,8 +7,6 @@ using UnityEngine;
 [AddComponentMenu("NGUI/Interaction/Language Selection")]
 public class LanguageSelection : MonoBehaviour {
   private UIPopupList mList;
-  public LanguageSelection() {
-  }
   private void Start() {
     mList = GetComponent<UIPopupList>();
     // When no languages are known, the popup keeps the items set up in the editor.

@@ -237,10 +237,7 @@ public class LocalizationKeys {
   public const string COMPRA_REALIZADA = "compra_realizada";
   public const string COMPRA_CANCELADA = "compra_cancelada";
   public const string ERROR_CONEXION = "error_conexion";
-  /// <summary>
-  /// The constant is named FC, but the key text ends in fb.
-  /// </summary>
-  public const string NO_DATOS_FC = "no_datos_fb";
+  public const string NO_DATOS_FB = "no_datos_fb";
   public const string CAMBIAR_NOMBRE = "cambiar_nombre";
   public const string LOGOUT = "Logout";
   public const string EQUIPACIONES = "equipaciones";

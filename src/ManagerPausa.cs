@@ -15,11 +15,11 @@ public class ManagerPausa : MonoBehaviour {
     /// <summary>
     /// Sets every active collider's enabled flag to the argument, so true turns them on.
     /// </summary>
-    public static void BloquearBotonesTodos(bool IsBloqueo)
+    public static void BloquearBotonesTodos(bool habilitar)
     {
         foreach (Collider i in GameObject.FindObjectsOfType(typeof(Collider)) as Collider[])
         {
-            i.enabled = IsBloqueo;
+            i.enabled = habilitar;
         }
     }
 

@@ -10,7 +10,8 @@ public class MenuButton : MonoBehaviour
 {	
 	/// <summary>
 	/// Values are matched by name, never by number, so new entries can go anywhere; HideInitPanel
-	/// and ShowPublicidad do nothing when pressed.
+	/// and ShowPublicidad do nothing when pressed, and InviteFacebook, HideNotificacionesOnline and
+	/// HidePendingMatches have no case.
 	/// </summary>
 	public enum MenuButtonFunction{HideInitPanel, ShowTorneos, ShowMenu, ShowMapa, ShowVentana, HideVentana, GoToMatch, ShowEventos, ShowTorneosBack, ShowPublicidad, ShowCredits, HideCredits, TouchSound, InviteFacebook, HideRanking, GoToManageTeam, GoToOnlineMatch, NewMatchFriend, ShowOnlineFromInit, ShowFinishedMatches, HideFinishedMatches, AcceptInvitation, HideNotificacionesOnline, ShowPendingMatches, HidePendingMatches, launchFromPendingPanel, RankingGooglePlay, ConnectGP, NewQuickMatch} //29
 	
@@ -104,8 +105,8 @@ public class MenuButton : MonoBehaviour
 				Manager.Instance.PlaySound("052 Cancelar");
 				// "sonido" holds 0 for sound on and 1 for muted; a missing key reads as 0, so the
 				// first press mutes.
-				int propiedad = PlayerPrefs.GetInt("sonido");
-				if(propiedad == 0)
+				int sonido = PlayerPrefs.GetInt("sonido");
+				if(sonido == 0)
 				{
 					// Needs scene objects named exactly AudioMusic and AudioFx, each with an
 					// AudioSource.

@@ -18,7 +18,7 @@ public class NPCKeeperControl : UnityEngine.MonoBehaviour
         MakeFSM();
         // Ticks every 0.15 s, starting at once, instead of every frame; MakeFSM has already run
         // above.
-        InvokeRepeating("UpdateFSM", 0, 0.15f);
+        InvokeRepeating("UpdateFSM", 0, NPCPlayerControl.TIEMPO_ACTUALIZACION);
     }
 
     /// <summary>

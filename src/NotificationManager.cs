@@ -39,14 +39,14 @@ public class NotificationManager: Singleton<NotificationManager>
 	
 	protected void cancelNotifications()
 	{
-		int num = PlayerPrefs.GetInt("NumOfAndroidNotifications", 0);
-		for (int i = 0; i < num; i++)
+		int numNotificaciones = PlayerPrefs.GetInt("NumOfAndroidNotifications", 0);
+		for (int i = 0; i < numNotificaciones; i++)
 		{
 			// -1 marks a slot that was already cleared or never written, so it is skipped.
-			int num2 = PlayerPrefs.GetInt("AndroidNotification" + i, -1);
-			if (num2 >= 0)
+			int idNotificacion = PlayerPrefs.GetInt("AndroidNotification" + i, -1);
+			if (idNotificacion >= 0)
 			{
-				Debug.Log("Cancelling Notification ID = " + num2);
+				Debug.Log("Cancelling Notification ID = " + idNotificacion);
 				PlayerPrefs.SetInt("AndroidNotification" + i, -1);
 			}
 		}
@@ -60,7 +60,7 @@ public class NotificationManager: Singleton<NotificationManager>
 	
 	public void ScheduleNotification(float minutes, string alertMsg, int dias)
 	{
-		float num = minutes * 60f;
+		float segundos = minutes * 60f;
 	}
 	
 	private void OnApplicationPause(bool pauseStatus)

@@ -71,9 +71,9 @@ public class NotificationManagerSH : Singleton<NotificationManagerSH>
 		// time left, and set the flag. Resuming, or lacking the key, cancels all. A stored string
 		// that DateTime.Parse cannot read throws here.
 		if (PlayerPrefs.HasKey ("tiemporestante")) {
-			DateTime timeCadena = DateTime.Parse (PlayerPrefs.GetString ("tiemporestante"));
+			DateTime tiempoRestante = DateTime.Parse (PlayerPrefs.GetString ("tiemporestante"));
 			if (pauseStatus) {
-				ScheduleNotification ((float)timeCadena.TimeOfDay.TotalMinutes, Localization.Get("notificacionenergia"), 0);
+				ScheduleNotification ((float)tiempoRestante.TimeOfDay.TotalMinutes, Localization.Get("notificacionenergia"), 0);
 				saveAndroidNotifications ();
 			} else {
 				numeroBadge = 1;

@@ -23,8 +23,8 @@ public class RecuperarJugadorCampo : MonoBehaviour
 
     public void InicializarObjetos()
     {
-        float auxAmpliacion = 0;
-        float auxAmpliacion2 = 0;
+        float energiaActual = 0;
+        float energiaMaxima = 0;
         float cuentaEnergia = 0;
 
         // The object's name is the player's field number and must parse as an integer.
@@ -32,14 +32,14 @@ public class RecuperarJugadorCampo : MonoBehaviour
 
         lbPosicion.text = j.posicion.ToString();
 
-        auxAmpliacion = j.valorenergiaactual;
-        auxAmpliacion2 = j.valorenergiamaxima;
+        energiaActual = j.valorenergiaactual;
+        energiaMaxima = j.valorenergiamaxima;
 
         FotoCara.spriteName = j.valorfoto;
 
         // Both values are floats, so there is no integer division. 30 of 60 gives 0.5, and a
         // maximum of zero gives infinity or NaN.
-        cuentaEnergia = auxAmpliacion / auxAmpliacion2;
+        cuentaEnergia = energiaActual / energiaMaxima;
         spEnergia.fillAmount = cuentaEnergia;
 
         // Star counts outside 1 to 3 keep whatever sprite was already set.

@@ -228,8 +228,8 @@ namespace Stubs
 			object r;
 			try { r = m.Invoke(c, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
-			if (r is IEnumerator e2 && c is MonoBehaviour mb && m.Name != "StartCoroutine" && m.ReturnType == typeof(IEnumerator) && IsMessage(m.Name))
-				return StartCoroutine(mb, e2, m.Name);
+			if (r is IEnumerator routine && c is MonoBehaviour mb && m.Name != "StartCoroutine" && m.ReturnType == typeof(IEnumerator) && IsMessage(m.Name))
+				return StartCoroutine(mb, routine, m.Name);
 			return r;
 		}
 
@@ -370,7 +370,7 @@ namespace Stubs
 			{
 				Action builder;
 				if (builders.TryGetValue(index, out builder)) builder();
-				else new GameObject("Scene " + index + ": no builder yet");
+				else new GameObject("Scene " + index + ": no builder");
 				for (int i = 0; i < built.Count; i++)
 				{
 					Component c = built.Keys.ElementAt(i);
@@ -443,8 +443,7 @@ namespace Stubs
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
 			if (src == null)
 			{
-				var copy = (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
-				return copy;
+				return (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
 			}
 			var map = new Dictionary<Object, Object>();
 			bool was = cloning;

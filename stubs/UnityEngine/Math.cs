@@ -198,9 +198,6 @@ namespace UnityEngine
 			return int.TryParse(Stubs.Settings.Seed, out seed) ? new System.Random(seed) : new System.Random();
 		}
 
-		/// <summary>Seeds the generator (InitState); the host and tests call it with GAME_SEED.</summary>
-		public static void InitState(int seed) { rng = new System.Random(seed); }
-
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 
 		public static float Range(float min, float max) { return min + (max - min) * (rng.Next(0, 16777217) / 16777216f); }

@@ -1,7 +1,6 @@
 // Stand-in for Unity's social API (UnityEngine.Social and UnityEngine.SocialPlatforms): the local user signs in
 // as Stubs.Settings.User; leaderboards, achievements and the players who have signed in are kept as text files in
 // <OnlineDir>/social.
-// A platform (such as the Google Play Games stand-in) may take over by setting Social.Active.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

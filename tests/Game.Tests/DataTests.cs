@@ -21,7 +21,7 @@ namespace Game.Tests
 			Assert.Equal(j.valornivelactual + 1, leido.valornivelactual);
 			Assert.Equal(3, leido.valorexperienciaactual);
 			Assert.Equal(40, leido.valorenergiaactual);
-			Assert.Equal(77, (int)Manager.Instance.objetoplayer.monedas);
+			Assert.Equal(77, Manager.Instance.objetoplayer.monedas);
 		}
 
 		[Fact]
@@ -31,7 +31,7 @@ namespace Game.Tests
 			Manager m = Manager.Instance;
 			m.ActualizarPlayerPrefMonedas(10);
 			Assert.Equal(0, m.ActualizarCompraFichaje(1001));
-			Assert.Equal(10, (int)m.objetoplayer.monedas);
+			Assert.Equal(10, m.objetoplayer.monedas);
 
 			m.ActualizarPlayerPrefMonedas(100);
 			Assert.Equal(14, m.ActualizarCompraFichaje(1001));
@@ -40,11 +40,11 @@ namespace Game.Tests
 			m.ActualizarJugadorComprado(1002);
 			int poder = m.objetoplayer.poder;
 			Assert.Equal(999, m.ActualizarCompraFichaje(1003));
-			Assert.Equal(poder, (int)m.objetoplayer.poder);
+			Assert.Equal(poder, m.objetoplayer.poder);
 
 			Assert.Equal(14, m.BorrarYActualizarJugadorAlVender(1001));
-			Assert.Equal(50, (int)m.objetoplayer.monedas);
-			Assert.Equal(poder + 100, (int)m.objetoplayer.poder);
+			Assert.Equal(50, m.objetoplayer.monedas);
+			Assert.Equal(poder + 100, m.objetoplayer.poder);
 			Assert.Equal(14, m.ActualizarCompraFichaje(1003));
 		}
 
